@@ -1,0 +1,17 @@
+using System.Collections;
+using End.DataCore.Security;
+using End.DataCore.ModelBase;
+
+namespace End.DataCore.Caches
+{
+    class SqlMappingCache : AbsCache, ICache
+    {
+        public SqlMappingCache()
+            : base(Cache_InsertSqls)
+        {
+            CacheName = "SqlMappingCache";
+            CacheTime = 1800;
+        }
+        protected static Hashtable Cache_InsertSqls = new Hashtable();
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections;
+using End.DataCore.Security;
+using End.DataCore.ModelBase;
+
+namespace End.DataCore.Caches
+{
+    class SysCache: AbsCache,ICache
+    {
+        public SysCache():  base(Cache_InsertSqls)
+        {
+            CacheName="SysCache";
+            CfgType = 1;
+            
+        }
+        protected static Hashtable Cache_InsertSqls = new Hashtable();
+    }
+}

@@ -1,0 +1,84 @@
+/*
+ * Builds and caches the process-wide logger from appSettings on first use, choosing either the
+ * queued LazyLog or the synchronous FileLog. It also hands out uncached TinyLog instances that
+ * prefix messages with a name.
+ */
+using System;
+
+namespace End.DataCore.Log
+{
+    /// <summary>
+    /// 日志管理器
+    /// </summary>
+    public class LogManager
+    {
+       
+        
+        private static object obj=new Object();
+        private static ILog log;
+        public static int MyLogLevel=3;
+
+        /// <summary>
+        /// 获取日志
+        /// </summary>
+        /// <returns></returns>
+        public static ILog GetLogger()
+        {
+            // Fast path without the lock; the second null check inside the lock stops two first
+            // callers from both creating a logger.
+            if (log != null)
+            {
+                return log;
+            }
+            lock (obj)
+            {
+                    if (log == null) {
+                        string path = "";
+                        path = Util.GetAppSettingValueByKey("LogPath");
+                        // A LogPath that is not an existing directory is treated as relative and
+                        // prefixed with the current directory from Util.
+                        if (!System.IO.Directory.Exists(path))
+                        {
+                            path = Util.GetCurrentDirectory() + path;
+                        }
+                        if ("1".Equals(Util.GetAppSettingValueByKeyNullDefault("LazyLog", "0")))
+                        {
+                            // Only the exact value "1" selects the lazy logger. The interval
+                            // setting must be an integer string, or Convert.ToInt32 throws.
+                            log =new LazyLog(path);
+                            ((LazyLog)log).LazyInterval = Convert.ToInt32(Util.GetAppSettingValueByKeyNullDefault("LazyLogInterval", "5"));
+
+                        }
+                        else
+                        {
+                            log = new FileLog(path);
+                        }
+                        string logshowConsole = Util.GetAppSettingValueByKeyNullDefault("LogShowConsole", "0");
+                        string logLevel = Util.GetAppSettingValueByKeyNullDefault("LogLevel", "3");
+                        // Any value other than "0" turns the console echo on.
+                        log.ShowConsole = "0".Equals(logshowConsole) ? false : true;
+                        int _logLevel = 3;
+                        // A non-numeric LogLevel leaves both the logger's own default and
+                        // MyLogLevel unchanged.
+                        if (int.TryParse(logLevel, out _logLevel))
+                        {
+                            MyLogLevel = _logLevel;
+                            log.LogLevel = _logLevel;
+                        }
+                    }
+            }
+            return log;
+        }
+
+        public static ILog GetTinyLogger() {
+            // Returns a fresh TinyLog on every call, each with its own FileLog; nothing is cached.
+            return new TinyLog();
+        }
+        public static ILog GetTinyLogger(string name)
+        {
+            TinyLog log = new TinyLog();
+            log.LogName = name;
+            return log;
+        }
+    }
+}

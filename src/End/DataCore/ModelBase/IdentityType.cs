@@ -1,0 +1,8 @@
+namespace End.DataCore.ModelBase
+{
+    public enum IdentityType
+    {
+        AUTO,
+        Normal
+    }
+}

@@ -1,0 +1,9 @@
+namespace End.DataCore.ModelBase
+{
+    public enum ModifyType
+    {
+        Insert,
+        Update,
+        Delete
+    }
+}

@@ -1,0 +1,7 @@
+namespace End.DataCore.Task
+{
+    public enum TaskStatus
+    {
+        Running,Stoped
+    }
+}

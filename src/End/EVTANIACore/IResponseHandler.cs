@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using End.EVTANIACore.Markup;
+using End.EVTANIACore.Md;
+using FluorineFx;
+using End.EVTANIACore;
+namespace End.EVTANIACore
+{
+    /// <summary>
+    /// 返回命令处理
+    /// </summary>
+    public interface IResponseHandler
+    {
+        void ProcessData(NetService.LoginData loginData, int type, List<Object> data);
+    }
+}

@@ -1,0 +1,8 @@
+using System.Xml.Serialization;
+namespace End.EVTANIACore
+{
+    public enum LoginServer
+    {
+        xy
+    }
+}

@@ -1,0 +1,10 @@
+namespace End.HttpHelper.GameBox
+{
+    public enum LoginType
+    {
+        Qzone,
+        Pengyou,
+        P3366
+    }
+
+}

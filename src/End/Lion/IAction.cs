@@ -1,0 +1,9 @@
+using System;
+
+namespace End.Lion
+{
+    public interface IAction
+    {
+        Boolean DoAction(String fileName);
+    }
+}
