@@ -6,7 +6,6 @@
  */
 using System;
 using FluorineFx.IO;
-using FluorineFx.Messaging.Messages;
 using System.Net;
 using FluorineFx;
 using End.HttpHelper;

@@ -9,10 +9,9 @@ using End.HttpHelper.Net;
 
 namespace End.HttpHelper
 {
-    public class AsyncModel
+    public partial class AsyncModel
     {
         public MyRawData rawData;
-        public HttpWebRequest Request { get; set; }
 
         public string Url { get; set; }
         public DateTime CreateTime { get; set; }//创建请求时间
@@ -31,10 +30,6 @@ namespace End.HttpHelper
         public object MyObject { get; set; }
         public string OtherParams { get; set; }
 
-        /// <summary>
-        /// 执行完毕后要执行的代码体
-        /// </summary>
-        public Action<PageInfo> DoAction { get; set; }
         internal SocketData socketData;
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace End.HttpHelper
 {
-    public class AsyncModel
+    public partial class AsyncModel
     {
         private System.Net.HttpWebRequest _request;
 

@@ -10,7 +10,7 @@ namespace QuaveRen.Auth
     public class AccountAuth
     {
         //远程登录验证URL
-        public static string RemoteServer = "http://203.0.113.10:9999";
+        public static string RemoteServer = End.DataCore.Util.GetAppSettingValueByKey("LicenceServer", "http://203.0.113.10:9999");
         public static string RemoteLoginUrl = RemoteServer + "/?actionName=account.getinfo";
         public static string RemoteCheckUrl = RemoteServer + "/?actionName=account.dologin";
         public static string RemoteLogoutUrl = RemoteServer + "/?actionName=account.dologout";

@@ -1,13 +1,9 @@
 using QuaveRen.Auth;
-using QuaveRen.Config;
-using QuaveRen.Data;
-using QuaveRen.Data.DBModel;
 using QuaveRen.PlatForm;
 using End.DataCore;
 using End.DataCore.Log;
 using End.GCLDCore.GameAuth;
 using End.HttpHelper.GameBox;
-using fastJSON;
 using System;
 using System.Security.Cryptography;
 

@@ -8,8 +8,8 @@ namespace QuaveRen.Auth
     public class AuthCenter
     {
         public static MUser CURRENT_USER = new MUser();
-        public static string REMOTE_LOGIN_URL = "http://203.0.113.20/auth/?actionName=user.dologin";
-        public static string REMOTE_CHECK_URL = "http://203.0.113.20/auth/?actionName=user.dologin";
+        public static string REMOTE_LOGIN_URL = End.DataCore.Util.GetAppSettingValueByKey("AuthServer", "http://203.0.113.20") + "/auth/?actionName=user.dologin";
+        public static string REMOTE_CHECK_URL = End.DataCore.Util.GetAppSettingValueByKey("AuthServer", "http://203.0.113.20") + "/auth/?actionName=user.dologin";
         public static int CHECK_STATUS = 0;
         public static int ERROR_COUNT = 0;
         //提供验证完毕事件

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
-using End.DataCore.Config;
 using End.DataCore.ModelBase;
 using End.DataCore.Log;
 

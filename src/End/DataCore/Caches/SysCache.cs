@@ -1,5 +1,4 @@
 using System.Collections;
-using End.DataCore.Security;
 using End.DataCore.ModelBase;
 
 namespace End.DataCore.Caches

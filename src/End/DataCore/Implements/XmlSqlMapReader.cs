@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using End.DataCore.SqlMapping;
 using End.DataCore.Log;
 using End.DataCore.ModelBase;
 using End.DataCore.Caches;

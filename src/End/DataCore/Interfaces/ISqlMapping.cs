@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using End.DataCore.Caches;
 using End.DataCore.ModelBase;
-using End.DataCore.Entity;
 
 namespace End.DataCore.Interfaces
 {

@@ -5,7 +5,7 @@ namespace End.DataCore.ModelBase
     /// <summary>
     /// 取得列表对象
     /// </summary>
-    public class ModelPageInfo<T>
+    public partial class ModelPageInfo<T>
     {
 
         public List<T> Data
@@ -14,12 +14,6 @@ namespace End.DataCore.ModelBase
             set;
         }
 
-        private int pageCount;
-        public int PageCount
-        {
-            get { return pageCount; }
-            set { pageCount = value; }
-        }
 
         private int totalRow;
         public int TotalRow

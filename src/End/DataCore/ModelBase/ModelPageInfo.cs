@@ -13,7 +13,7 @@ namespace End.DataCore.ModelBase
     /// </summary>
     /// <typeparam name="T"></typeparam>
     [Serializable]
-    public class ModelPageInfo<T>
+    public partial class ModelPageInfo<T>
     {
 
         private int _totalCount = 0;

@@ -5,7 +5,7 @@ namespace End.DataCore.ModelBase
     /// <summary>
     /// 取得列表对象
     /// </summary>
-    public class PageInfo
+    public partial class PageInfo
     {
         private DataTable data;
         public DataTable Data
@@ -14,12 +14,6 @@ namespace End.DataCore.ModelBase
             set { data = value; }
         }
 
-        private int pageCount;
-        public int PageCount
-        {
-            get { return pageCount; }
-            set { pageCount = value; }
-        }
 
         private int totalRow;
         public int TotalRow

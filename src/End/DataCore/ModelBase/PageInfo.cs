@@ -14,7 +14,7 @@ namespace End.DataCore.ModelBase
     /// 列表信息
     /// </summary>
     [Serializable]
-    public class PageInfo
+    public partial class PageInfo
     {
 
 

@@ -8,7 +8,7 @@ namespace End.DataCore.ModelBase
     /// SQL 信息类
     /// </summary>
     [XmlRoot(IsNullable = false, Namespace = "SqlMapping.xsd")]
-    public class SqlMapper
+    public partial class SqlMapper
     {
 
         /// <summary>

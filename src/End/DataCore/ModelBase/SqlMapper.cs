@@ -13,7 +13,7 @@ namespace End.DataCore.ModelBase
     /// SQL MAPPER MODEL 用于sql mapping的封装
     /// </summary>
      [Serializable]
-    public class SqlMapper : ICloneable
+    public partial class SqlMapper : ICloneable
     {
         private string _sqlId;
         /// <summary>

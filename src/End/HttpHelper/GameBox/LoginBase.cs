@@ -5,7 +5,6 @@
  */
 using System;
 using System.IO;
-using fastJSON;
 
 namespace End.HttpHelper.GameBox
 {

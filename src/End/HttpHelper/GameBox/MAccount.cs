@@ -84,6 +84,15 @@ namespace End.HttpHelper.GameBox
             get { return serverID; }
             set { serverID = value; }
         }
+
+        /// <summary>
+        /// 验证码图片是否已加载
+        /// </summary>
+        public Boolean IsValidateImageLoaded { get; set; }
+        /// <summary>
+        /// 验证码是否已提交
+        /// </summary>
+        public Boolean IsValidateInputSent { get; set; }
         
     }
     /// <summary>

@@ -1,5 +1,4 @@
 using End.DataCore;
-using End.DataCore.Entity;
 using End.DataCore.ModelBase;
 using System;
 
