@@ -4,6 +4,8 @@
  */
 namespace End.EVTANIA
 {
+    using End.EVTANIA.Frms;
+    using End.EVTANIACore.NetService;
     using QuaveRen;
     using QuaveRen.Auth;
     using System;
@@ -21,6 +23,14 @@ namespace End.EVTANIA
         public GroupBox gb_game;
         public ListView lv_log;
         public Timer timer_check;
+        public TextBox txt_host;
+        public TextBox txt_port;
+        public TextBox txt_guser;
+        public TextBox txt_gpwd;
+        public Button btn_game_login;
+        public Uctl_building uctl_building;
+        public Uctl_Jiangling uctl_jiangling;
+        public Uctl_world uctl_world;
 
         public FrmMain()
         {
@@ -44,6 +54,21 @@ namespace End.EVTANIA
             EventCenter.ONSHOWLOG("辅助登录：" + this.lbl_status.Text);
             this.gb_game.Enabled = ok;
             this.timer_check.Enabled = ok;
+        }
+
+        /// <summary>
+        /// 游戏登录(验证通过后才可用)
+        /// </summary>
+        public void btn_game_login_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                RequestManager.Login(new LoginData(this.txt_host.Text.Trim(), Convert.ToInt32(this.txt_port.Text), this.txt_guser.Text.Trim(), this.txt_gpwd.Text));
+            }
+            catch (Exception ee)
+            {
+                EventCenter.ONSHOWLOG("游戏登录失败：" + ee.Message);
+            }
         }
 
         private void timer_check_Tick(object sender, EventArgs e)
@@ -93,8 +118,35 @@ namespace End.EVTANIA
             gb_auth.Text = "辅助登录";
             gb_auth.SetBounds(10, 5, 1000, 50);
             gb_auth.Controls.AddRange(new Control[] { lbl_user, this.txt_user, lbl_pwd, this.txt_pwd, this.btn_login, this.lbl_status });
+            this.txt_host = new TextBox();
+            this.txt_port = new TextBox();
+            this.txt_guser = new TextBox();
+            this.txt_gpwd = new TextBox();
+            this.btn_game_login = new Button();
+            this.uctl_building = new Uctl_building();
+            this.uctl_jiangling = new Uctl_Jiangling();
+            this.uctl_world = new Uctl_world();
+            TabControl tab_game = new TabControl();
+            this.txt_host.Text = "127.0.0.1";
+            this.txt_host.SetBounds(10, 20, 110, 20);
+            this.txt_port.Text = "9001";
+            this.txt_port.SetBounds(125, 20, 50, 20);
+            this.txt_guser.SetBounds(180, 20, 110, 20);
+            this.txt_gpwd.SetBounds(295, 20, 110, 20);
+            this.txt_gpwd.PasswordChar = '*';
+            this.btn_game_login.Text = "游戏登录";
+            this.btn_game_login.SetBounds(410, 18, 75, 23);
+            this.btn_game_login.Click += new EventHandler(this.btn_game_login_Click);
+            tab_game.SetBounds(10, 50, 640, 370);
+            tab_game.TabPages.Add("建筑");
+            tab_game.TabPages.Add("将领");
+            tab_game.TabPages.Add("城市");
+            tab_game.TabPages[0].Controls.Add(this.uctl_building);
+            tab_game.TabPages[1].Controls.Add(this.uctl_jiangling);
+            tab_game.TabPages[2].Controls.Add(this.uctl_world);
+            this.gb_game.Controls.AddRange(new Control[] { this.txt_host, this.txt_port, this.txt_guser, this.txt_gpwd, this.btn_game_login, tab_game });
             this.gb_game.Text = "游戏";
-            this.gb_game.SetBounds(10, 60, 1000, 470);
+            this.gb_game.SetBounds(10, 60, 1000, 430);
             this.gb_game.Enabled = false;
             this.lv_log.View = View.Details;
             this.lv_log.FullRowSelect = true;
@@ -102,7 +154,7 @@ namespace End.EVTANIA
             this.lv_log.Columns.Add("序号", 50);
             this.lv_log.Columns.Add("时间", 70);
             this.lv_log.Columns.Add("日志", 860);
-            this.lv_log.SetBounds(10, 535, 1000, 150);
+            this.lv_log.SetBounds(10, 495, 1000, 190);
             this.timer_check.Interval = 600000;
             this.timer_check.Tick += new EventHandler(this.timer_check_Tick);
             this.ClientSize = new System.Drawing.Size(1020, 695);

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using End.EVTANIACore.Markup;
-using End.EVTANIACore.Md;
-using FluorineFx;
 using End.EVTANIACore;
 namespace End.EVTANIACore
 {

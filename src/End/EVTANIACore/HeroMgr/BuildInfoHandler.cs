@@ -10,7 +10,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using End.EVTANIACore.Model;
-using log4net;
 using End.EVTANIACore.ResService;
 using End.EVTANIACore.NetService;
 

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using End.EVTANIACore.NetService;
 using End.EVTANIACore.Model;
-using log4net;
 using End.EVTANIACore.ResService;
 
 namespace End.EVTANIACore.HeroMgr

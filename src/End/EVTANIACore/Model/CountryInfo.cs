@@ -4,7 +4,6 @@
  * assigned by other code. Most counts are int and most raw lists are untyped ArrayLists, so
  * callers must know each element's layout.
  */
-using End.EVTANIACore.EventCommon;
 using End.EVTANIACore.ResService;
 using System.Collections;
 namespace End.EVTANIACore.Model

@@ -3,7 +3,6 @@
  * countryName maps country codes 21, 22 and 23 to one-character names, and any other code to its
  * number as text.
  */
-using End.EVTANIACore.EventCommon;
 using End.EVTANIACore.ResService;
 namespace End.EVTANIACore.Model
 {

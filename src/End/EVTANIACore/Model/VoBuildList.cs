@@ -2,7 +2,6 @@
  * One build queue entry. InitStaticData reads the required level and cost string from
  * TB_BuildList. A missing row is logged and leaves both fields unchanged. isBuy starts true.
  */
-using End.EVTANIACore.EventCommon;
 using End.EVTANIACore.ResService;
 using System;
 using End.DataCore.Log;

@@ -6,7 +6,6 @@
  * set first, because it is copied into every mine. The lefttime setter stores the value together
  * with the moment it was set.
  */
-using End.EVTANIACore.EventCommon;
 using End.EVTANIACore.ResService;
 using System;
 using System.Collections;

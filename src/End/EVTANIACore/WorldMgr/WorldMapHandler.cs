@@ -1,15 +1,12 @@
 using System;
 using System.Threading;
 using System.Collections;
-using ETModel;
 using System.Collections.Generic;
 using QuaveRen;
 using End.EVTANIACore.NetService;
 using End.EVTANIACore.Model;
 using End.EVTANIACore.ResService;
-using FluorineFx;
 using End.EVTANIACore.HeroMgr;
-using End.Code;
 
 namespace End.EVTANIACore.WorldMgr
 {

@@ -4,10 +4,6 @@ using End.EVTANIACore.NetService;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using End.Code;
-using End.EVTANIACore.Code;
-using End.Event;
-using ETTimer;
 using QuaveRen;
 using End.EVTANIACore.HeroMgr;
 

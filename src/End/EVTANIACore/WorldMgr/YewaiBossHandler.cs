@@ -1,13 +1,10 @@
 using System.Collections;
-using ETModel;
 using System.Collections.Generic;
 using QuaveRen;
 using End.EVTANIACore.NetService;
 using End.EVTANIACore.Model;
 using End.EVTANIACore.ResService;
-using FluorineFx;
 using End.EVTANIACore.HeroMgr;
-using End.Code;
 using End.DataCore.Log;
 
 

@@ -1,0 +1,13 @@
+namespace End.EVTANIACore.Model
+{
+    /// <summary>
+    /// 背包格子
+    /// </summary>
+    public class VoGrid
+    {
+        public int id;
+        public long idSever;
+        public int count;
+        public string strName = "";
+    }
+}
