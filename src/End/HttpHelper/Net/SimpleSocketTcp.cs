@@ -233,10 +233,10 @@ namespace End.HttpHelper.Net
 
             SrcPort = (buffer[0] << 8) + buffer[1];
             DestPort = (buffer[2] << 8) + buffer[3];
-            // Built with buffer[4] as the lowest byte; for example, bytes 01 02 03 04 give
-            // 0x04030201. NextSeqNo below follows the same pattern.
-            SequenceNo = (((uint)buffer[7]) << 24) + (((uint)buffer[6]) << 16) + (((uint)buffer[5]) << 8) + (uint)buffer[4];
-            NextSeqNo = (((uint)buffer[11]) << 24) + (((uint)buffer[10]) << 16) + (((uint)buffer[9]) << 8) + (uint)buffer[8];
+            // Big-endian like the other fields; for example, bytes 01 02 03 04 give 0x01020304.
+            // NextSeqNo below follows the same pattern.
+            SequenceNo = (((uint)buffer[4]) << 24) + (((uint)buffer[5]) << 16) + (((uint)buffer[6]) << 8) + (uint)buffer[7];
+            NextSeqNo = (((uint)buffer[8]) << 24) + (((uint)buffer[9]) << 16) + (((uint)buffer[10]) << 8) + (uint)buffer[11];
 
             // The high nibble of byte 12 times 4 gives the header length; for example, 0x50 gives
             // 20.
