@@ -94,10 +94,12 @@ namespace End.EVTANIACore.NetService
             buildList[key] = vo;
         }
 
+        /// <summary>
+        /// 按建筑数据表的ID(随等级变化)找建筑
+        /// </summary>
         public Building GetBuildingByID(int id)
         {
-            Building b;
-            return CurrentBuilding.TryGetValue(id.ToString(), out b) ? b : null;
+            return CurrentBuilding.Values.FirstOrDefault(b => b.buildInfo.id == id);
         }
 
         public VoBuildList GetVoBuildList(string key)
