@@ -22,6 +22,8 @@ namespace Tests
 
         private static GameServer.GameServer Start()
         {
+            // 处理器和管理器在线程池上等回复、走路，前面测试留下的还在等，线程池要够用
+            ThreadPool.SetMinThreads(64, 64);
             // 界面线程不碰本类的静态字段，免得等本类的静态构造
             ManualResetEvent shown = new ManualResetEvent(false);
             Form f = null;
@@ -49,16 +51,16 @@ namespace Tests
         /// <summary>
         /// 像窗口那样登录游戏账号
         /// </summary>
-        public static LoginData Login(string user, string pwd)
+        public static LoginData Login(string user, string pwd, GameServer.GameServer server = null)
         {
-            LoginData ld = new LoginData("127.0.0.1", Server.Port, user, pwd);
+            LoginData ld = new LoginData("127.0.0.1", (server ?? Server).Port, user, pwd);
             RequestManager.Login(ld);
             return ld;
         }
 
         public static void Until(Func<bool> ok, string what)
         {
-            for (int i = 0; i < 200 && !ok(); i++) Thread.Sleep(50);
+            for (int i = 0; i < 200 && !ok(); i++) Thread.Sleep(100);
             Assert.True(ok(), what);
         }
 

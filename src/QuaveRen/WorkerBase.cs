@@ -58,7 +58,7 @@ namespace QuaveRen
                 }
                 catch (Exception e)
                 {
-                    LogManager.GetLogger().Error(TaskName + " 出错：" + e.Message);
+                    LogManager.GetLogger().Error(TaskName + " 出错：" + e);
                 }
                 for (int t = GetPeriod(); t > 0 && WorkerStatus == 1; t -= 100)
                 {

@@ -86,6 +86,7 @@ namespace End.EVTANIA
         {
             this.timer_check.Enabled = false;
             this.checker.LogOutAll();
+            RequestManager.CloseAll();
             EventCenter.ESHOWLOG -= new EventHandler(this.EventCenter_ESHOWLOG);
             base.OnFormClosing(e);
         }

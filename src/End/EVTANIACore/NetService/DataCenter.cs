@@ -54,11 +54,14 @@ namespace End.EVTANIACore.NetService
 
         public UserCfg GetCfg()
         {
-            if (cfg == null)
+            lock (this)
             {
-                cfg = new UserCfg(loginData.UserName);
+                if (cfg == null)
+                {
+                    cfg = new UserCfg(loginData.UserName);
+                }
+                return cfg;
             }
-            return cfg;
         }
 
         public void SaveCfg()

@@ -8,7 +8,9 @@ using System.Net.Sockets;
 using System.Threading;
 using End.EVTANIACore.BagMgr;
 using End.EVTANIACore.HeroMgr;
+using End.EVTANIACore.Workers;
 using End.EVTANIACore.WorldMgr;
+using End.EVTANIACore.WorldMgr.Fight;
 using End.HttpHelper.GameBox;
 using QuaveRen;
 
@@ -41,6 +43,19 @@ namespace End.EVTANIACore.NetService
             r.Connect();
             return r;
         }
+
+        /// <summary>
+        /// 关闭所有账号的连接(程序退出时)
+        /// </summary>
+        public static void CloseAll()
+        {
+            List<GameRequest> all;
+            lock (requests)
+            {
+                all = new List<GameRequest>(requests.Values);
+            }
+            all.ForEach(r => r.Close());
+        }
     }
 
     public class GameRequest : BaseMgr
@@ -49,11 +64,16 @@ namespace End.EVTANIACore.NetService
         /// 心跳间隔(毫秒)
         /// </summary>
         public static int HeartBeatInterval = 30000;
+        /// <summary>
+        /// 登录后等服务器推完数据再开始挂机(毫秒)
+        /// </summary>
+        public static int WorkerDelay = 2000;
 
         private TcpClient client;
         private NetworkStream stream;
         private List<IResponseHandler> handlers;
         private Timer heartTimer;
+        public List<WorkerBase> Workers = new List<WorkerBase>();
         public bool IsLogin;
         public string LoginError;
         public bool IsClosed;
@@ -64,7 +84,7 @@ namespace End.EVTANIACore.NetService
             handlers = new List<IResponseHandler>() {
                 new HeroInfoHandler(), new BuildInfoHandler(), new QuestHandler(), new CommonHandler(),
                 new JinagLingInfoHandler(), new BagDataHandler(), new WorldMapHandler(), new KuangzhanHandler(),
-                new MinShengHandler(), new MojinHandler(), new YewaiBossHandler(), new LoginHandler() };
+                new MinShengHandler(), new MojinHandler(), new YewaiBossHandler(), new LoginHandler(), new FightHandler() };
             foreach (BaseMgr h in handlers)
             {
                 h.CurrentLoginData = loginData;
@@ -149,6 +169,14 @@ namespace End.EVTANIACore.NetService
             HeartBeat hb = new HeartBeat { CurrentLoginData = CurrentLoginData };
             hb.SendLoginOK(CurrentLoginData);
             heartTimer = new Timer(o => hb.SendHeartBeat(CurrentLoginData), null, 0, HeartBeatInterval);
+            Workers.Add(new CommonWorker(CurrentLoginData));
+            Workers.Add(new BuildWorker(CurrentLoginData));
+            Workers.Add(new WorldWorker(CurrentLoginData));
+            new Thread(() =>
+            {
+                Thread.Sleep(WorkerDelay);
+                if (!IsClosed) Workers.ForEach(w => w.StartWork());
+            }) { IsBackground = true }.Start();
         }
 
         public void Close()
@@ -159,6 +187,7 @@ namespace End.EVTANIACore.NetService
                 IsClosed = true;
             }
             if (heartTimer != null) heartTimer.Dispose();
+            Workers.ForEach(w => w.StopWork());
             client.Close();
         }
     }

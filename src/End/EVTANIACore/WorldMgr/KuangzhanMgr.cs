@@ -53,8 +53,7 @@ namespace End.EVTANIACore.WorldMgr
             if (GetDC().CurrentKuangzhan.tili <= 0) return;
             if (GetDC().MyKuangQu != null) return;
             Search();
-            // The checks below read CurrentKuangqu as it stands right after Search is sent, with
-            // no sleep in between.
+            Sleep(1200);
             VoKuangzhanKuangqu vo = GetDC().CurrentKuangqu;
             bool type = false;
             for (int i = 0; i < GetDC().GetCfg().KuangType.Length; i++)
