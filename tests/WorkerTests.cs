@@ -88,6 +88,7 @@ namespace Tests
             Assert.Null(acc.husong);
             Assert.DoesNotContain(acc.kuangs.Values, k => k.ownerId == acc.hero.id);
             Assert.Empty(acc.finishedShijian);
+            Assert.Equal(new[] { 101, 102, 101 }, acc.generals.Select(g => g.cityId));
         }
 
         [Fact]
