@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using End.EVTANIA.Frms;
 using End.EVTANIACore.NetService;
+using GameServer;
 using Xunit;
 
 namespace Tests
@@ -140,8 +141,11 @@ namespace Tests
             NumericUpDown keep = Game.Ui(() => (NumericUpDown)Game.Jiangling.Controls.Find("nm_keepmubing", true)[0]);
             try
             {
+                // 心跳在面板 Init 之后才发
+                Account lisi = Game.Server.GetAccount("lisi");
+                int beats = lisi.heartbeats;
                 LoginData ld = Game.Login("lisi", "654321");
-                Game.Until(() => DataCenter.GetCenter(ld) != null && Game.Rows(Game.World).Length == 6, "登录");
+                Game.Until(() => lisi.heartbeats > beats, "登录");
                 Assert.False(Game.Ui(() => upgrade.Checked));
                 Game.Ui(() => upgrade.Checked = true);
                 Game.Ui(() => boss.Checked = true);
