@@ -1,6 +1,6 @@
 /*
  * 地图上的将领：按寻路得到的城市逐站前进。每走一站向服务器同步(CG_WORLDMAP_MOVE_TONGBU)，
- * 服务器回 GC_WORLDMAP_MOVE_TONGBU 为 1 时再走下一站；到达目标城市后回调。
+ * 服务器回 GC_WORLDMAP_MOVE_TONGBU 为 1 时再走下一站；到达目标城市后回调 MoveToCity 给的 action。
  */
 using System;
 using System.Collections;
@@ -16,6 +16,7 @@ namespace End.EVTANIACore.Model
         private ArrayList path;
         private int stepCity;
         private Action<ActionData> targetAction;
+        private LoginData pending;
 
         public MapGeneral(JiangLingInfo jl)
         {
@@ -24,22 +25,40 @@ namespace End.EVTANIACore.Model
 
         public void SetPath(ArrayList nodes, bool running)
         {
+            LoginData start;
             lock (this)
             {
                 path = nodes == null ? null : new ArrayList(nodes);
                 stepCity = 0;
                 jiangling.isRunning = running && path != null;
+                start = path == null ? null : pending;
+                pending = null;
+            }
+            // 寻路结果晚于 MoveToCity 的 DealPath 到达时，在这里出发
+            if (start != null)
+            {
+                DealPath(start);
             }
         }
 
+        /// <summary>
+        /// MoveToCity 调用时出发(路径未到则等 SetPath)；服务器同步一站后(action 为 OnTargetAction)走下一站
+        /// </summary>
         public void DealPath(LoginData loginData, Action<ActionData> action = null)
         {
             bool arrive = false;
+            bool step = action != null && action.Equals(new Action<ActionData>(OnTargetAction));
             lock (this)
             {
-                if (action != null && !action.Equals(new Action<ActionData>(OnTargetAction)))
+                if (!step)
                 {
-                    targetAction = action;
+                    if (action != null) targetAction = action;
+                    if (stepCity > 0) return;
+                    if (path == null && jiangling.cityId != jiangling.targetCity)
+                    {
+                        pending = loginData;
+                        return;
+                    }
                 }
                 if (stepCity > 0 && path != null)
                 {
