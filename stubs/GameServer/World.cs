@@ -1,48 +1,30 @@
 /*
  * 替代品：游戏服务器替代服务（不是真服务器）的世界状态。
- * 从世界文件(world.txt，格式见其开头)读出各账号的状态；资源表从程序目录 Res 下读，格式同客户端 ResManager：
- * Tab 分隔，第一列是键，其余为第 0、1、2… 列。
+ * 从世界文件(world.txt，格式见其开头)读出各账号的状态；资源表经客户端的 ResManager 读(程序目录 Res 下)。
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
+using End.EVTANIACore.ResService;
 using System.Linq;
 using System.Text;
 
 namespace GameServer
 {
     /// <summary>
-    /// 资源表
+    /// 资源表：经客户端的 ResManager 读 Res 下的表，行转成字符串
     /// </summary>
     public static class ResTable
     {
-        public static string ResPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Res");
-        private static Dictionary<string, Dictionary<string, string[]>> tables = new Dictionary<string, Dictionary<string, string[]>>();
-
-        public static Dictionary<string, string[]> Get(string table)
+        public static Dictionary<string, List<object>> Get(string table)
         {
-            lock (tables)
-            {
-                Dictionary<string, string[]> t;
-                if (!tables.TryGetValue(table, out t))
-                {
-                    t = new Dictionary<string, string[]>();
-                    foreach (string line in File.ReadAllLines(Path.Combine(ResPath, table + ".txt"), Encoding.UTF8))
-                    {
-                        if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
-                        string[] cols = line.Split('\t');
-                        t[cols[0]] = cols.Skip(1).ToArray();
-                    }
-                    tables[table] = t;
-                }
-                return t;
-            }
+            return ResManager.GetDBByName(table).Data;
         }
 
         public static string[] Row(string table, object key)
         {
-            string[] row;
-            return Get(table).TryGetValue(key.ToString(), out row) ? row : null;
+            List<object> row = ResManager.GetDataByKey(table, key.ToString());
+            return row == null ? null : row.ConvertAll(Convert.ToString).ToArray();
         }
     }
 
