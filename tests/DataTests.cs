@@ -1,6 +1,7 @@
 using End.DataCore;
 using End.DataCore.Caches;
 using End.DataCore.Implements;
+using End.DataCore.Interfaces;
 using End.DataCore.ModelBase;
 using System;
 using System.Collections.Generic;
@@ -172,6 +173,49 @@ namespace Tests
             Assert.Single(map.ExecuteQuery("player.list", Db.Parms(new Column("min", "5") { IsReplaceValue = true })).Rows);
             // 找不到的SqlID
             Assert.ThrowsAny<Exception>(() => map.ExecuteQuery("player.none", null));
+        }
+
+        [Fact]
+        public void MapFilesLoadIntoCacheAtStart()
+        {
+            ICache sqls = CacheManager.GetSqlMappingCache();
+            sqls.Clear();
+            DbSessionFactory.InitMappingFiles();
+            Assert.IsType<SqlMapper>(sqls.GetCache("player.list"));
+            Assert.IsType<SqlMapper>(sqls.GetCache("player.add"));
+        }
+
+        [Fact]
+        public void GetSqlAddsOnlyTheGivenConditions()
+        {
+            ISqlMapping mapping = Db.Reset().SqlMapAction.SqlMapping;
+            Column min = new Column("min", "1", ColumnType.Int);
+            Assert.Equal("select name, score from player where 1=1  and score >= @min and name = @name order by score desc",
+                mapping.GetSql("player.list", Db.Parms(min, new Column("name", "ann"))));
+            Assert.Equal("select name, score from player where 1=1  and score >= @min order by score desc",
+                mapping.GetSql("player.list", Db.Parms(min)));
+        }
+
+        [Fact]
+        public void ExportCopiesTablesToAnotherDb()
+        {
+            IDbAction from = Db.Reset();
+            IDbAction to = DbSessionFactory.GetDbSession("Second");
+            foreach (IDbAction db in new[] { from, to })
+            {
+                db.ExecuteNonQuery("drop table if exists exp_a");
+                db.ExecuteNonQuery("create table exp_a(id int, txt text)");
+                db.ExecuteNonQuery("drop table if exists exp_b");
+                db.ExecuteNonQuery("create table exp_b(k text, n int)");
+            }
+            from.ExecuteNonQuery("insert into exp_a values(1, 'a'), (2, null)");
+            from.ExecuteNonQuery("insert into exp_b values('x', 7)");
+
+            DBCommon.ExportData(from, to, "exp_a,exp_b");
+            Func<string, string> rows = t => string.Join(";", to.ExecuteQuery("select * from " + t).Rows.Cast<DataRow>()
+                .Select(r => string.Join(",", r.ItemArray.Select(v => v is DBNull ? "NULL" : v.ToString()))));
+            Assert.Equal("1,a;2,NULL", rows("exp_a"));
+            Assert.Equal("x,7", rows("exp_b"));
         }
 
         [Fact]

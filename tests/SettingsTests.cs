@@ -23,6 +23,11 @@ namespace Tests
         {
             File.Delete(Path.Combine(dir, "t31.cfg"));
             File.Delete(Path.Combine(dir, "t31_bak.cfg"));
+            foreach (string u in new[] { "u8a", "u8b" })
+            {
+                File.Delete(Path.Combine(dir, u + ".cfg"));
+                File.Delete(Path.Combine(dir, u + "_bak.cfg"));
+            }
         }
 
         public void Dispose()
@@ -57,6 +62,27 @@ namespace Tests
         }
 
         [Fact]
+        public void UsersKeepTheirOwnDailyCountsAndBackups()
+        {
+            FileCfg a = new FileCfg("u8a");
+            FileCfg b = new FileCfg("u8b");
+            a.SetTodayCount("x");
+            a.SetTodayCount("x");
+            Assert.Equal(2, a.GetTodayCount("x"));
+            Assert.Equal(0, b.GetTodayCount("x"));
+            Assert.Equal(0, Cfg.GetTodayCount("x"));
+            b.SetTodayExec("Sign");
+            Assert.False(b.CheckTodayExec("Sign"));
+            Assert.True(a.CheckTodayExec("Sign"));
+
+            // 角色是 t31，备份仍是 u8b 自己的 u8b_bak.cfg
+            b.BackCfg();
+            File.WriteAllText(Path.Combine(dir, "u8b.cfg"), "");
+            Assert.Equal("", b.GetCfg("Sign"));
+            Assert.False(b.CheckTodayExec("Sign"));
+        }
+
+        [Fact]
         public void DamagedSettingsComeBackFromBackup()
         {
             string file = Path.Combine(dir, "t31.cfg");
@@ -70,13 +96,6 @@ namespace Tests
             // 键不是合法的 XML 名字：写入失败，同样还原
             Cfg.SetCfg("a b", "3");
             Assert.Equal("1", Cfg.GetCfg("Auto"));
-
-            FileCfg fc = new FileCfg("t31");
-            fc.SetCfg("Auto", "4");
-            fc.BackCfg();
-            File.WriteAllText(file, "");
-            Assert.Equal("", fc.GetCfg("Auto"));
-            Assert.Equal("4", fc.GetCfg("Auto"));
 
             // 备份也坏了：删掉备份，配置从空开始
             File.WriteAllText(bak, "坏");

@@ -47,15 +47,15 @@ namespace QuaveRen
 
         /// <summary>
         /// Deletes any existing backup before copying, because File.Copy without the overwrite flag
-        /// throws when the target exists; a blank Sys.RoleID skips the backup.
+        /// throws when the target exists; a blank user id skips the backup.
         /// </summary>
         public void BackCfg()
         {
-            if (Sys.RoleID.Trim().Length <= 0)
+            if (this.userID.Trim().Length <= 0)
             {
                 return;
             }
-            string path = Util.GetCurrentDirectory() + @"\" + Sys.RoleID.ToString() + "_bak.cfg";
+            string path = Util.GetCurrentDirectory() + @"\" + this.userID + "_bak.cfg";
             if (File.Exists(path))
             {
                 File.Delete(path);
@@ -268,7 +268,7 @@ namespace QuaveRen
         public bool CheckTodayExec(string key)
         {
             DateTime now;
-            string text1 = Cfg.GetCfg(key);
+            string text1 = this.GetCfg(key);
             now = System.DateTime.Now;
             DateTime t = now.AddDays(-1.0);
             int b = 0;
@@ -289,7 +289,7 @@ namespace QuaveRen
         /// </summary>
         public void SetTodayExec(string key)
         {
-            Cfg.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_1");
+            this.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_1");
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace QuaveRen
         /// </summary>
         public int GetTodayCount(string key)
         {
-            string str = Cfg.GetCfg(key);
+            string str = this.GetCfg(key);
             DateTime now = DateTime.Now;
             DateTime time2 = now.AddDays(-1.0);
             int num = 0;
@@ -319,7 +319,7 @@ namespace QuaveRen
         /// </summary>
         public void SetTodayCount(string key, int count)
         {
-            Cfg.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_" + count);
+            this.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_" + count);
         }
 
         /// <summary>
@@ -329,7 +329,7 @@ namespace QuaveRen
         public void SetTodayCount(string key)
         {
             int count = this.GetTodayCount(key) + 1;
-            Cfg.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_" + count);
+            this.SetCfg(key, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "_" + count);
         }
     }
 }

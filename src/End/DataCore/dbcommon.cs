@@ -465,16 +465,28 @@ namespace End.DataCore
             foreach (string tn in ts)
             {
                 exportSql = new StringBuilder();
-                dt = toDb.ExecuteQuery("select * from " + tn);
+                dt = fromDb.ExecuteQuery("select * from " + tn);
                 exportSql.Append("insert into " + tn + "(");
-
+                string pre = GetParamPre(toDb.BaseAction.DbProvider.DbTypeString);
+                StringBuilder values = new StringBuilder();
                 foreach (DataColumn col in dt.Columns)
                 {
-
+                    string sp = col.Ordinal > 0 ? "," : "";
+                    exportSql.Append(sp + col.ColumnName);
+                    values.Append(sp + pre + col.ColumnName);
                 }
 
                 exportSql.Append(") values");
-
+                exportSql.Append("(" + values + ")");
+                foreach (DataRow row in dt.Rows)
+                {
+                    List<Column> parms = new List<Column>();
+                    foreach (DataColumn col in dt.Columns)
+                    {
+                        parms.Add(new Column(col.ColumnName) { Value = row[col] });
+                    }
+                    toDb.ExecuteNonQuery(exportSql.ToString(), parms);
+                }
             }
         }
 

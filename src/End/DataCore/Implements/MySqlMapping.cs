@@ -79,7 +79,8 @@ namespace End.DataCore.Implements
         /// <returns></returns>
         public string GetSql(string sqlID, List<Column> parms)
         {
-            return "";
+            SqlMapper mapper = GetSqlMapper(sqlID, parms);
+            return mapper == null ? "" : mapper.ToString();
         }
 
         /// <summary>

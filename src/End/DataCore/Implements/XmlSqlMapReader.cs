@@ -91,7 +91,18 @@ namespace End.DataCore.Implements
         }
         public void ReadAllToCache()
         {
-            
+            foreach (string file in GetFiles())
+            {
+                System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file);
+                while (reader.Read())
+                {
+                    if (reader.NodeType == System.Xml.XmlNodeType.Element && string.Compare(reader.Name, "sql", true) == 0)
+                    {
+                        ReadModelByID(reader.GetAttribute("id"), true);
+                    }
+                }
+                reader.Close();
+            }
         }
 
         public ModelBase.SqlMapper ReadModelByID(string sqlID, bool addCache)
