@@ -105,6 +105,22 @@ namespace Tests
             Assert.Equal("ann", main.ExecuteQuery("select name from player").Rows[0][0]);
             Assert.Equal(1, Convert.ToInt32(second.ExecuteScalar("select count(*) from note")));
 
+            // 没有缓存会话的线程上回滚
+            Exception error = null;
+            t = new Thread(() => error = Record.Exception(() =>
+            {
+                using (IDbAction own = DbSessionFactory.CreateDbSession("MainServer"))
+                {
+                    own.BaseAction.BeginTransition();
+                    own.ExecuteNonQuery("delete from player");
+                    own.BaseAction.RollBack();
+                }
+            }));
+            t.Start();
+            t.Join();
+            Assert.Null(error);
+            Assert.Equal(1, Convert.ToInt32(main.ExecuteScalar("select count(*) from player")));
+
             // 未配置的连接名沿用 MainServer
             using (IDbAction nope = DbSessionFactory.CreateDbSession("Nope"))
             {
@@ -141,6 +157,8 @@ namespace Tests
             string ms = SqlUtil.GetPageSql(p, m, DBCommon.DBTYPE_SQLSERVER);
             Assert.Contains("ROW_NUMBER() over(order by c)", ms);
             Assert.EndsWith("rownum between 3 and 4", ms);
+            m.Order = null;
+            Assert.Contains("ROW_NUMBER() over(order by (select null))", SqlUtil.GetPageSql(p, m, DBCommon.DBTYPE_SQLSERVER));
         }
 
         [Fact]
@@ -172,7 +190,9 @@ namespace Tests
             Assert.Empty(map.ExecuteQuery("player.list", Db.Parms(new Column("min", "6") { IsReplaceValue = true })).Rows);
             Assert.Single(map.ExecuteQuery("player.list", Db.Parms(new Column("min", "5") { IsReplaceValue = true })).Rows);
             // 找不到的SqlID
-            Assert.ThrowsAny<Exception>(() => map.ExecuteQuery("player.none", null));
+            Assert.Contains("player.none", Assert.Throws<ArgumentException>(() => map.ExecuteQuery("player.none", null)).Message);
+            Assert.Throws<ArgumentException>(() => map.ExecuteNonQuery("player.none", null));
+            Assert.Throws<ArgumentException>(() => map.PageQuery("player.none", 1, 1, null));
         }
 
         [Fact]
@@ -276,6 +296,18 @@ namespace Tests
             Assert.Equal(1, ma.Update(p));
             Assert.False(ma.IsExists(p, Db.Parms(new Column("name", "bob"))));
             Assert.True(ma.IsExists(p, Db.Parms(new Column("name", "ann"))));
+            Assert.Contains("name=bob(", p.ToString());
+
+            // 主键按值拼入SQL时也是 ID=值
+            p.Keys["ID"].IsReplaceValue = true;
+            p.SetValue("score", 3);
+            Assert.Equal(1, ma.Update(p));
+            // 按类型取对象
+            Assert.Equal(3, Convert.ToInt32(Assert.IsType<Player>(ma.GetObjs(typeof(Player), Db.Parms(new Column("name", "bob")))[0]).GetValue("score")));
+            // 没有主键的对象不删除
+            p.Keys.Clear();
+            Assert.Equal(0, ma.Delete(p));
+            Assert.Equal(2, ma.GetCount<Player>(null));
         }
 
         [Fact]

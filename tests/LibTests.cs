@@ -58,6 +58,16 @@ namespace Tests
             Assert.Equal("Provider=Microsoft.Ace.OleDb.12.0;data source=r.xlsx;Extended Properties='Excel 12.0;'", MyExcel.GetExcelConnectionStringByWrite("r.xlsx"));
             Assert.Equal("0", MyExcel.ConvertDataToSheet(typeof(long), ""));
             Assert.Equal("12.5", MyExcel.ConvertDataToSheet(typeof(decimal), "12.5"));
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("1.5", MyExcel.ConvertDataToSheet(typeof(double), 1.5.ToString()));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal("'O''Brien'", MyExcel.ConvertDataToSheet(typeof(string), "O'Brien"));
             Assert.Equal("int", MyExcel.ConvertTypeToSheet(typeof(long)));
             Assert.Equal("double", MyExcel.ConvertTypeToSheet(typeof(decimal)));
@@ -84,6 +94,7 @@ namespace Tests
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Util.GetMd5("abc"));
             Assert.Equal("中文a", Util.ConvertUnicodeStringToChinese("\\u4e2d\\u6587a"));
             Assert.Equal(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), Util.ConvertToDatetime(86400000L));
+            Assert.Equal(Util.ConvertToDatetime(1700000000000L), Util.ConvertToDatetime(1700000000000d));
             Assert.Equal(TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(90), Util.GetTime("90"));
             Assert.Equal("/maps", Util.GetAppSettingValueByKey("MappingPath"));
             Assert.Equal("x", Util.GetAppSettingValueByKeyNullDefault("NoSuchKey", "x"));

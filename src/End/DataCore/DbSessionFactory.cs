@@ -282,12 +282,16 @@ namespace End.DataCore
 
         /// <summary>
         /// Rolls back every session in the current scope when any of them raises ERollBack. A
-        /// failure is logged and the loop moves on to the next session.
+        /// failure is logged and the loop moves on to the next session; a missing scope does nothing.
         /// </summary>
         private static void baseAction_ERollBack(object sender, EventArgs e)
         {
             var dbAction = DbSessionFactory.GetCurrentDb();
 
+            if (dbAction == null)
+            {
+                return;
+            }
             foreach (var item in dbAction)
             {
                 try

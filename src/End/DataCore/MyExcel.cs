@@ -239,12 +239,13 @@ namespace End.DataCore
                     foreach (string sheet in SheetNames)
                     {
                         string basesheet = sheet;
-                        // When a $ appears after the first character, the last character is
-                        // dropped, so Sheet1$ becomes Sheet1; DataTable2Sheet compares its sheet
-                        // names against this list.
+                        // When a $ appears after the first character, it and what follows are
+                        // dropped, along with the quotes around a name with spaces, so Sheet1$
+                        // becomes Sheet1 and 'My Sheet$' becomes My Sheet; DataTable2Sheet compares
+                        // its sheet names against this list.
                         if (basesheet.LastIndexOf('$') > 0)
                         {
-                            basesheet = basesheet.Substring(0, basesheet.Length - 1);
+                            basesheet = basesheet.Substring(0, basesheet.LastIndexOf('$')).Trim('\'');
                         }
                         listsheets.Add(basesheet);
                     }
@@ -271,8 +272,9 @@ namespace End.DataCore
         public static string ConvertDataToSheet(Type datatype, string value)
         {
             // Builds the literal for one value in an INSERT from the column's .NET type. The four
-            // numeric types pass the text through unquoted, and an empty string becomes 0, so a
-            // DBNull cell (whose ToString is empty) is written as 0.
+            // numeric types pass the text through unquoted, Double and Decimal written with a
+            // point whatever the culture, and an empty string becomes 0, so a DBNull cell (whose
+            // ToString is empty) is written as 0.
             switch (datatype.ToString())
             {
                 case "System.Int32":
@@ -289,12 +291,12 @@ namespace End.DataCore
                     if (value == "")
                         return "0";
                     else
-                        return value;
+                        return Convert.ToDouble(value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case "System.Decimal":
                     if (value == "")
                         return "0";
                     else
-                        return value;
+                        return Convert.ToDecimal(value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 default:
                     // Every other type, DateTime and bool included, becomes a quoted string with
                     // each single quote doubled; for example O'Brien becomes 'O''Brien'.
@@ -422,12 +424,13 @@ namespace End.DataCore
         /// <returns>包含指定sheet的DataSet</returns>
         public static DataSet GetExcelToDataSet(string FileFullPath, bool no_HDR, string SheetName)
         {
+            OleDbConnection objConn = null;
             try
             {
                 string strConn = GetExcelConnectionString(FileFullPath, no_HDR);
 
                 //創建一個連接
-                OleDbConnection objConn = new OleDbConnection(strConn);
+                objConn = new OleDbConnection(strConn);
                 objConn.Open();
 
                 DataSet resdataset = new DataSet();
@@ -444,6 +447,12 @@ namespace End.DataCore
             catch (Exception e)
             {
                 throw new Exception(e.Message);
+            }
+            finally
+            {
+                //出错时也关闭连接
+                if (objConn != null)
+                    objConn.Close();
             }
 
         }

@@ -124,9 +124,8 @@ namespace End.DataCore
 		{
 			DateTime time = DateTime.MinValue;
 			DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			// The value is taken as ticks, not milliseconds, and its text form must parse as a
-			// whole number, so a value with a fraction throws.
-			long lTime = long.Parse(minis.ToString());
+			// The value is taken as milliseconds, like the long overload.
+			long lTime = (long)(minis * TimeSpan.TicksPerMillisecond);
 			TimeSpan toNow = new TimeSpan(lTime);
 			return startTime.Add(toNow).ToLocalTime();
 		}

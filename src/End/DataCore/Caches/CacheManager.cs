@@ -160,6 +160,11 @@ namespace End.DataCore.Caches
             {
 
                 CacheItem cacheitem = this.Container[key] as CacheItem;
+                //监控线程可能刚好移除了过期项，此时按未命中处理
+                if (cacheitem == null)
+                {
+                    return null;
+                }
                 lock (cacheitem)
                 {
                     cacheitem.UseCount++;

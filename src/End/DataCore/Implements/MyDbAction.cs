@@ -95,6 +95,8 @@ namespace End.DataCore.Implements
                 sql = "select last_insert_rowid()";
             }
 
+            //清掉上一条语句留下的参数
+            this.BaseAction.GetCommand().Parameters.Clear();
             this.BaseAction.GetCommand().CommandText = sql;
             if (Util.ShowSql.Value)
             {

@@ -2,7 +2,7 @@
  * Holds one connection, one cached command and at most one transaction for a unit of work,
  * creating the connection lazily from the provider's factory and connection string. GetCommand and
  * GetConnection open the connection on demand, and GetCommand attaches the current transaction, so
- * statements run after BeginTransition join it. Commit and RollBack end the transaction, raise
+ * statements run after BeginTransition join it and those after it ends run alone. Commit and RollBack end the transaction, raise
  * their event and close the connection, which the next use reopens.
  */
 using System;
@@ -154,15 +154,12 @@ namespace End.DataCore.Implements
             if (_command == null)
             {
                 // One command is created for the connection and reused for every statement. The
-                // transaction is re-attached on each call so that commands issued after
-                // BeginTransition join it.
+                // transaction is set again on each call so that commands issued after
+                // BeginTransition join it, and those after Commit or RollBack run without it.
                 _command = _connection.CreateCommand();
             }
-            //如果事物不为空，向命令中附属这个事物
-            if (_transaction != null)
-            {
-                _command.Transaction = _transaction;
-            }
+            //向命令中附属当前事物，事物结束后为空
+            _command.Transaction = _transaction;
             return _command;
         }
         /// <summary>

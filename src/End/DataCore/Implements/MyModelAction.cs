@@ -250,6 +250,7 @@ namespace End.DataCore.Implements
                     }
                     else
                     {
+                        where.Append("=");
                         where.Append(item.Value);
                     }
                 }
@@ -276,6 +277,7 @@ namespace End.DataCore.Implements
                     }
                     else
                     {
+                        where.Append("=");
                         where.Append(item.Value);
                     }
                 }
@@ -295,6 +297,11 @@ namespace End.DataCore.Implements
 
         public virtual Int32 Delete(ObjBase obj)
         {
+            //没有主键时不删除，否则条件只剩1=1会删掉整张表
+            if (obj.Keys.Count == 0)
+            {
+                return 0;
+            }
             MyAction.BaseAction.GetCommand().Parameters.Clear();
             string where = " where 1=1 ";
             IDataParameter p;
@@ -330,7 +337,7 @@ namespace End.DataCore.Implements
         {
             List<Column> pams = new List<Column>();
             pams.Add(new Column("ID", id));
-            DataTable dt = MyAction.ExecuteQueryDataSet("SELECT * FROM " + t.TableName + " WHERE ID=@ID", pams).Tables[0];
+            DataTable dt = MyAction.ExecuteQueryDataSet("SELECT * FROM " + t.TableName + " WHERE ID=" + _varPre + "ID", pams).Tables[0];
             if (dt == null || dt.Rows.Count == 0)
             {
                 return default(T);
@@ -350,7 +357,7 @@ namespace End.DataCore.Implements
             ObjBase m = (ObjBase)Activator.CreateInstance(t);
             List<Column> pams = new List<Column>();
             pams.Add(new Column("ID", id));
-            DataTable dt = MyAction.ExecuteQueryDataSet("SELECT * FROM " + m.TableName + " WHERE ID=@ID", pams).Tables[0];
+            DataTable dt = MyAction.ExecuteQueryDataSet("SELECT * FROM " + m.TableName + " WHERE ID=" + _varPre + "ID", pams).Tables[0];
             if (dt == null || dt.Rows.Count == 0)
             {
                 return null;
@@ -479,7 +486,8 @@ namespace End.DataCore.Implements
                 }
             }
             IDataReader dr = MyAction.ExecuteReader(sbSql.ToString(), pams);
-            List<ObjBase> rs = DBCommon.ConvertObjFromReader<ObjBase>(dr);
+            //按传入的类型t创建对象
+            List<ObjBase> rs = new List<ObjBase>((IEnumerable<ObjBase>)typeof(DBCommon).GetMethod("ConvertObjFromReader").MakeGenericMethod(t).Invoke(null, new object[] { dr }));
             dr.Close();
             return rs;
         }

@@ -32,6 +32,7 @@ namespace End.DataCore.Implements
             int rows = 0;
 
             SqlMapper mapper = _sqlmapping.GetSqlMapper(sql,parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sql);
             ProcessSqlMapper(mapper,parms);
 
             string sqlStr = this.FilterChar(mapper.ToString());
@@ -73,6 +74,7 @@ namespace End.DataCore.Implements
         public override DataTable ExecuteQuery(string sql, List<Column> parms)
         {
             SqlMapper mapper = _sqlmapping.GetSqlMapper(sql,parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sql);
             ProcessSqlMapper(mapper,parms);
             string sqlStr = this.FilterChar(mapper.ToString());
 
@@ -82,6 +84,7 @@ namespace End.DataCore.Implements
         public override PageInfo PageQuery(SqlMapper sqlMapper, int pageIndex, int pageSize, List<Column> parms)
         {
             SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlMapper.SqlId,parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlMapper.SqlId);
             if (!string.IsNullOrEmpty(sqlMapper.Order) && sqlMapper.Order.Trim() != "")
             {
                 mapper.Order = sqlMapper.Order;
@@ -94,6 +97,7 @@ namespace End.DataCore.Implements
         public override PageInfo PageQueryWithoutTotalCount(SqlMapper sqlMapper, int pageIndex, int pageSize, List<Column> parms)
         {
             SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlMapper.SqlId, parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlMapper.SqlId);
             if (!string.IsNullOrEmpty(sqlMapper.Order) && sqlMapper.Order.Trim() != "")
             {
                 mapper.Order = sqlMapper.Order;
@@ -106,6 +110,7 @@ namespace End.DataCore.Implements
         public PageInfo PageQuery(String sqlID, int pageIndex, int pageSize,List<Column> parms)
         {
             SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlID,parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlID);
             ProcessSqlMapper(mapper,parms);
 
             return base.PageQuery(mapper,pageIndex,pageSize,parms);

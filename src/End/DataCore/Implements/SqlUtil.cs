@@ -84,7 +84,7 @@ namespace End.DataCore.Implements
             string SQLString = string.Format(@"select  *  from (
                                         select ROW_NUMBER() over({0})  as rownum,*
                                         from (
-                                        {1}) tmp  ) as tmptmp where rownum between {2} and {3}", "order by " + mapper.Order, pageSql, startIndex, startIndex-1 + pageSize);
+                                        {1}) tmp  ) as tmptmp where rownum between {2} and {3}", "order by " + (string.IsNullOrEmpty(mapper.Order) ? "(select null)" : mapper.Order), pageSql, startIndex, startIndex-1 + pageSize);
 
             return SQLString.Replace('\n', ' ').Replace('\t', ' ');
         }

@@ -36,8 +36,9 @@ namespace End.DataCore.Log
                         string path = "";
                         path = Util.GetAppSettingValueByKey("LogPath");
                         // A LogPath that is not an existing directory is treated as relative and
-                        // prefixed with the current directory from Util.
-                        if (!System.IO.Directory.Exists(path))
+                        // prefixed with the current directory from Util, unless it names a drive
+                        // or share (C:\logs); one that starts with / stays under the program folder.
+                        if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
                         {
                             path = Util.GetCurrentDirectory() + path;
                         }

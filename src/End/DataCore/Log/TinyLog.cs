@@ -68,9 +68,13 @@ namespace End.DataCore.Log
         /// </summary>
         public TinyLog()
         {
-            // Always prefixes the current directory, unlike LogManager, which does so only when
-            // LogPath is not an existing directory.
-            log = new FileLog(Util.GetCurrentDirectory() + Util.GetAppSettingValueByKey("LogPath"));
+            // Prefixes the current directory the same way as LogManager.
+            string path = Util.GetAppSettingValueByKey("LogPath");
+            if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
+            {
+                path = Util.GetCurrentDirectory() + path;
+            }
+            log = new FileLog(path);
             string logshowConsole = Util.GetAppSettingValueByKeyNullDefault("LogShowConsole", "0");
             string logLevel = Util.GetAppSettingValueByKeyNullDefault("LogLevel", "3");
             log.ShowConsole = "0".Equals(logshowConsole) ? false : true;

@@ -442,7 +442,7 @@ namespace End.DataCore.ModelBase
             }
             Console.WriteLine(builder.ToString());
 
-            return base.ToString();
+            return builder.ToString();
         }
     }
 }
