@@ -14,7 +14,7 @@ namespace Tests
 {
     /// <summary>
     /// 测试用的回环 HTTP 服务，整个测试程序集共用一个：
-    /// /login 设 cookie sid 并回显请求体，/me 回显 cookie 与查询串，/upload 回显请求体，
+    /// /login 设 cookie sid 并回显请求体，/me 回显 cookie 与查询串，/upload 回显请求体，/heads 回显 UA、Referer 与 Content-Type，
     /// /amf 用 AMF 替代品解码请求并回答（请求带 gzip 时压缩回复），其他路径 404。
     /// </summary>
     public static class Web
@@ -50,6 +50,9 @@ namespace Tests
                     break;
                 case "/me":
                     reply = Encoding.UTF8.GetBytes(ctx.Request.Headers["Cookie"] + "|" + ctx.Request.Url.Query);
+                    break;
+                case "/heads":
+                    reply = Encoding.UTF8.GetBytes(ctx.Request.UserAgent + "|" + ctx.Request.Headers["Referer"] + "|" + ctx.Request.ContentType);
                     break;
                 case "/upload":
                     reply = Encoding.UTF8.GetBytes(ctx.Request.ContentType + "\n" + new StreamReader(ctx.Request.InputStream).ReadToEnd());
@@ -126,6 +129,30 @@ namespace Tests
         }
 
         [Fact]
+        public void HelperUploadKeepsEqualsSignsInAFormValue()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                Assert.Contains("name=\"k\"\r\n\r\nYQ==\r\n", new Helper().PostFile(Web.URL + "/upload", "a.txt", "", file, "k=YQ=="));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void HelperHeadsWinOverTheRequestProperties()
+        {
+            Helper h = new Helper();
+            h.Heads["User-Agent"] = "ua";
+            h.Heads["Referer"] = "http://127.0.0.1/r";
+            h.Heads["Content-Type"] = "text/plain";
+            Assert.Equal("ua|http://127.0.0.1/r|text/plain", h.GetHtml(Web.URL + "/heads", "a=1", true).Html);
+        }
+
+        [Fact]
         public void HelperErrorStatusThrowsAndMissingCookieIsEmpty()
         {
             Helper h = new Helper();
@@ -133,6 +160,16 @@ namespace Tests
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)we.Response).StatusCode);
             Assert.Equal("", h.GetCookieValueByKey("sid"));
             Assert.Null(h.GetCookieByKey("sid"));
+        }
+
+        [Fact]
+        public void HelperAsyncErrorStatusStillCallsBack()
+        {
+            PageInfo async = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            new Helper().BeginGetHtml(Web.URL + "/none", p => { async = p; done.Set(); });
+            Assert.True(done.WaitOne(10000));
+            Assert.Equal(404, async.HttpCode);
         }
 
         [Fact]

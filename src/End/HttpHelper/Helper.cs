@@ -165,8 +165,15 @@ namespace End.HttpHelper
                 foreach (DictionaryEntry de in Heads)
                 {
                     // A header that already exists on the request is overwritten and a new one is
-                    // added, so a Heads entry wins over a value set earlier.
-                    if (_request.Headers[de.Key.ToString()] != null)
+                    // added, so a Heads entry wins over a value set earlier; the four headers set
+                    // above through properties go through the same properties, because the
+                    // collection refuses them.
+                    String key = de.Key.ToString().ToLower();
+                    if (key == "user-agent") _request.UserAgent = de.Value.ToString();
+                    else if (key == "referer") _request.Referer = de.Value.ToString();
+                    else if (key == "content-type") _request.ContentType = de.Value.ToString();
+                    else if (key == "accept") _request.Accept = de.Value.ToString();
+                    else if (_request.Headers[de.Key.ToString()] != null)
                     {
                         _request.Headers[de.Key.ToString()] = de.Value.ToString();
                     }
@@ -305,7 +312,8 @@ namespace End.HttpHelper
                 fileField = "file";
             FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             MemoryStream ms = new MemoryStream();
-            // bs is sized to the whole file and is what gets sent as the file part.
+            // bs is sized to the whole file; each read is appended to ms, which is what gets sent
+            // as the file part.
             byte[] bs = new byte[fs.Length];
             int l = 0;
             do
@@ -325,8 +333,9 @@ namespace End.HttpHelper
             {
                 if (post == "") continue;
                 // Each pair must contain '='; otherwise nameValue has only one element and reading
-                // index 1 throws IndexOutOfRangeException.
-                String[] nameValue = post.Split('=');
+                // index 1 throws IndexOutOfRangeException. Only the first '=' splits, so a value
+                // may itself contain '='.
+                String[] nameValue = post.Split(new char[] { '=' }, 2);
                 StringBuilder dataBuilder = new StringBuilder();
                 dataBuilder.Append("--");
                 dataBuilder.Append(boundary + "\r\n");
@@ -347,7 +356,7 @@ namespace End.HttpHelper
 
             byte[] formdataBytes = encoding.GetBytes(fileFormdataTemplate);
             byte[] fromBytes = encoding.GetBytes(keysData);
-            byte[] fileBytes = bs;
+            byte[] fileBytes = ms.ToArray();
             // The closing delimiter: a CRLF ends the file bytes, then comes the boundary with a
             // trailing "--".
             byte[] boundaryBytes = encoding.GetBytes("\r\n--" + boundary + "--\r\n");
@@ -562,7 +571,9 @@ namespace End.HttpHelper
 
         /// <summary>
         /// Runs as the AsyncCallback. A network failure or an error status comes out as a
-        /// WebException thrown from EndGetResponse inside this callback.
+        /// WebException from EndGetResponse; the callback then gets a PageInfo holding the status
+        /// code (0 when there was no response) and the message, as GetHtml fills in before it
+        /// rethrows.
         /// </summary>
         public void EndGetResponse(IAsyncResult result)
         {
@@ -570,7 +581,23 @@ namespace End.HttpHelper
             HttpWebRequest request = am.Request;
             // This local variable hides the _response field, so async calls never change Response,
             // and Dispose does not close this response.
-            HttpWebResponse _response = (HttpWebResponse)request.EndGetResponse(result);
+            HttpWebResponse _response;
+            try
+            {
+                _response = (HttpWebResponse)request.EndGetResponse(result);
+            }
+            catch (WebException we)
+            {
+                // Nothing may escape this thread-pool callback, so the failure goes to the caller's
+                // callback instead.
+                PageInfo err = new PageInfo();
+                HttpWebResponse hp = we.Response as HttpWebResponse;
+                if (hp != null)
+                    err.HttpCode = (int)hp.StatusCode;
+                err.Html = we.Message;
+                am.DoAction(err);
+                return;
+            }
             Stream myResponseStream = _response.GetResponseStream();
             StreamReader myStreamReader = new StreamReader(myResponseStream, this.HttpEncoding == null ? Encoding.GetEncoding(_response.CharacterSet) == null ? HttpEncoding : Encoding.GetEncoding(_response.CharacterSet) : HttpEncoding);
             // Only HttpCode and Html are filled in here, unlike the synchronous GetHtml.

@@ -25,7 +25,7 @@ namespace End.HttpHelper
             // handle; it needs name before value in a self-closing tag, so <input name='t'
             // value='abc' /> gives abc.
             html = html.Replace('"', '\'');
-            Regex re = new Regex("\\<input .*?name='" + name + "'.*?value='(.*?)'.*?\\/>");
+            Regex re = new Regex("\\<input .*?name='" + Regex.Escape(name) + "'.*?value='(.*?)'.*?\\/>");
             Match m = re.Match(html);
             // Returns the first capture; when there is no match, Groups[1].Value is the empty
             // string.
