@@ -80,6 +80,12 @@ namespace End.EVTANIA.Frms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                //释放时退订共享事件
+                GMEventCenter.RefreshJL -= new EventHandler<GMEvent>(this.GMEventCenter_RefreshJL);
+                GMEventCenter.Init -= new EventHandler<GMEvent>(this.GMEventCenter_Init);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();

@@ -46,7 +46,7 @@ namespace End.EVTANIA.Frms
 
         /// <summary>
         /// Subscribes to the shared event center at construction, so the panel reacts to logins and
-        /// building refreshes from then on.
+        /// building refreshes from then on, until it is disposed.
         /// </summary>
         public Uctl_building()
         {
@@ -69,6 +69,12 @@ namespace End.EVTANIA.Frms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                //释放时退订共享事件
+                GMEventCenter.RefreshBuilding -= new EventHandler<GMEvent>(this.GMEventCenter_RefreshBuilding);
+                GMEventCenter.Init -= new EventHandler<GMEvent>(this.GMEventCenter_Init);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();

@@ -35,6 +35,11 @@ namespace End.EVTANIA.Frms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                //释放时退订共享事件
+                GMEventCenter.RefreshCityList -= new EventHandler<GMEvent>(this.GMEventCenter_RefreshCityList);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
