@@ -311,15 +311,15 @@ namespace End.DataCore
         /// <returns>转换之后的数据类型</returns>
         public static string ConvertTypeToSheet(Type datatype)
         {
-            // Maps a column's .NET type to a CREATE TABLE column type: Int32 and Int64 become int,
-            // Double and Decimal become double, and every other type, Single included, becomes
-            // text.
+            // Maps a column's .NET type to a CREATE TABLE column type: Int32 becomes int, Int64
+            // (beyond the 32-bit int), Double and Decimal become double, and every other type,
+            // Single included, becomes text.
             switch (datatype.ToString())
             {
                 case "System.Int32":
                     return "int";
                 case "System.Int64":
-                    return "int";
+                    return "double";
                 case "System.Double":
                     return "double";
                 case "System.Decimal":
@@ -387,24 +387,26 @@ namespace End.DataCore
                 string strConn = GetExcelConnectionString(FileFullPath, no_HDR);
 
                 //創建一個連接
-                OleDbConnection objConn = new OleDbConnection(strConn);
-                objConn.Open();
-
-                DataSet resdataset = new DataSet();
-
-
-                //取得objConn 指向的Excel 文件中所有的表
-                string[] EXceSheetNames = GetExcelSheetNames(FileFullPath);
-                foreach (string sheetname in EXceSheetNames)
+                using (OleDbConnection objConn = new OleDbConnection(strConn))
                 {
-                    //若SQLStr 有誤(如Excel 中無此Sheet)的話，則會拋出例外情形
-                    OleDbDataAdapter myCommand = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", sheetname), objConn);
-                    //這裡就是Excel檔的資料。他會自動變成你第一個Row的資料
-                    myCommand.Fill(resdataset, sheetname);
+                    objConn.Open();
+
+                    DataSet resdataset = new DataSet();
+
+
+                    //取得objConn 指向的Excel 文件中所有的表
+                    string[] EXceSheetNames = GetExcelSheetNames(FileFullPath);
+                    foreach (string sheetname in EXceSheetNames)
+                    {
+                        //若SQLStr 有誤(如Excel 中無此Sheet)的話，則會拋出例外情形
+                        OleDbDataAdapter myCommand = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", sheetname), objConn);
+                        //這裡就是Excel檔的資料。他會自動變成你第一個Row的資料
+                        myCommand.Fill(resdataset, sheetname);
+                    }
+                    //使用完畢，關閉檔案
+                    objConn.Close();
+                    return resdataset;
                 }
-                //使用完畢，關閉檔案
-                objConn.Close();
-                return resdataset;
             }
             catch (Exception e)
             {

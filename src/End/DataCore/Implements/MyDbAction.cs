@@ -311,8 +311,8 @@ namespace End.DataCore.Implements
                         sb.Append("{Name:");
                         sb.Append(column.Name);
                         sb.Append(",Value:");
-                        sb.Append(column.Value.ToString());
-                        sb.Append("(" + column.Value.GetType().ToString() + ")");
+                        sb.Append(column.Value);
+                        sb.Append("(" + (column.Value == null ? "null" : column.Value.GetType().ToString()) + ")");
                         sb.Append("};");
                     }
                 }
@@ -360,8 +360,8 @@ namespace End.DataCore.Implements
                         sb.Append("{Name:");
                         sb.Append(column.Name);
                         sb.Append(",Value:");
-                        sb.Append(column.Value.ToString());
-                        sb.Append("(" + column.Value.GetType().ToString() + ")");
+                        sb.Append(column.Value);
+                        sb.Append("(" + (column.Value == null ? "null" : column.Value.GetType().ToString()) + ")");
                         sb.Append("};");
                     }
                 }
@@ -406,12 +406,13 @@ namespace End.DataCore.Implements
                 // The count is read with GetInt32 from the first row, so the count query must
                 // return a 32-bit integer; no rows leaves the total at 0. The reader is closed
                 // before the same command runs the page query.
-                IDataReader dataReader = cmd.ExecuteReader();
-                if (dataReader.Read())
+                using (IDataReader dataReader = cmd.ExecuteReader())
                 {
-                    totalCount = Convert.ToInt32(dataReader.GetInt32(0));
+                    if (dataReader.Read())
+                    {
+                        totalCount = Convert.ToInt32(dataReader.GetInt32(0));
+                    }
                 }
-                dataReader.Close();
                 //然后查询相关的页记录
                 sql = SqlUtil.GetPageSql(pageInfo, sqlMapper, _baseAction.DbProvider.DbTypeString);                
                 sql = sql.Replace("\\r", " ").Replace("@\n", " ");

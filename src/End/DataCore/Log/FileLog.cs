@@ -145,10 +145,11 @@ namespace End.DataCore.Log
 
                 // Opened in append mode with UTF-8 each time, so several FileLog instances sharing
                 // a path append to the same file.
-                System.IO.StreamWriter write = new System.IO.StreamWriter(_logPath + "/" + fileName, true, Encoding.UTF8);
-                write.WriteLine(log);
-                write.Flush();
-                write.Close();
+                using (System.IO.StreamWriter write = new System.IO.StreamWriter(_logPath + "/" + fileName, true, Encoding.UTF8))
+                {
+                    write.WriteLine(log);
+                    write.Flush();
+                }
                 return true;
             }
             catch (Exception ee)
