@@ -296,12 +296,15 @@ namespace End.DataCore
                     // ERollBack again does not re-enter this method for the same session.
                     item.Value.BaseAction.ERollBack -= new EventHandler(baseAction_ERollBack);
                     item.Value.BaseAction.RollBack();
-                    item.Value.BaseAction.ERollBack += new EventHandler(baseAction_ERollBack);
                 }
                 catch (Exception ex)
                 {
                     LogManager.GetLogger().Error("数据库[" + item.Key + "]回滚失败！" + ex.Message);
 
+                }
+                finally
+                {
+                    item.Value.BaseAction.ERollBack += new EventHandler(baseAction_ERollBack);
                 }
             }
 
@@ -330,12 +333,15 @@ namespace End.DataCore
                 {
                     item.Value.BaseAction.ECommit -= new EventHandler(baseAction_ECommit);
                     item.Value.BaseAction.Commit();
-                    item.Value.BaseAction.ECommit += new EventHandler(baseAction_ECommit);
                 }
                 catch (Exception ex)
                 {
                     LogManager.GetLogger().Error("数据库[" + item.Key + "]提交失败！" + ex.Message);
                     item.Value.BaseAction.RollBack();
+                }
+                finally
+                {
+                    item.Value.BaseAction.ECommit += new EventHandler(baseAction_ECommit);
                 }
             }
 
@@ -388,12 +394,15 @@ namespace End.DataCore
                 {
                     item.Value.BaseAction.ECommit -= new EventHandler(baseAction_ECommit);
                     item.Value.BaseAction.Commit();
-                    item.Value.BaseAction.ECommit += new EventHandler(baseAction_ECommit);
                 }
                 catch (Exception ex)
                 {
                     LogManager.GetLogger().Error("数据库[" + item.Key + "]提交失败！" + ex.Message);
                     item.Value.BaseAction.RollBack();
+                }
+                finally
+                {
+                    item.Value.BaseAction.ECommit += new EventHandler(baseAction_ECommit);
                 }
             }
         }
@@ -414,12 +423,15 @@ namespace End.DataCore
                 {
                     item.Value.BaseAction.ERollBack -= new EventHandler(baseAction_ERollBack);
                     item.Value.BaseAction.RollBack();
-                    item.Value.BaseAction.ERollBack += new EventHandler(baseAction_ERollBack);
                 }
                 catch (Exception ex)
                 {
                     LogManager.GetLogger().Error("数据库[" + item.Key + "]回滚失败！" + ex.Message);
 
+                }
+                finally
+                {
+                    item.Value.BaseAction.ERollBack += new EventHandler(baseAction_ERollBack);
                 }
             }
         }

@@ -113,13 +113,6 @@ namespace End.DataCore.Caches
             {
                 return;
             }
-            if (this.Container.ContainsKey(key))
-            {
-                if (Logger != null)
-                {
-                    Logger.AddLog(string.Format("缓存key:[{0}]已经存在", key));
-                }
-            }
             lock (this.Container)
             {
                 if (!this.Container.ContainsKey(key))
@@ -298,7 +291,10 @@ namespace End.DataCore.Caches
         {
             if (cacheContainers.ContainsKey(cname))
             {
-                cacheContainers.Remove(cname);
+                lock (addLocker)
+                {
+                    cacheContainers.Remove(cname);
+                }
             }
         }
         public static ICache GetCacheContainer(string cname)
@@ -323,7 +319,12 @@ namespace End.DataCore.Caches
                 Thread.Sleep(1000 * 20);
                 try
                 {
-                    foreach (ICache item in cacheContainers.Values)
+                    List<ICache> caches;
+                    lock (addLocker)
+                    {
+                        caches = new List<ICache>(cacheContainers.Values);
+                    }
+                    foreach (ICache item in caches)
                     {
                         ClearCache(item);
                     }

@@ -105,6 +105,15 @@ namespace End.DataCore.Log
             catch (Exception e)
             {
                 System.Console.WriteLine("lazy log error:" + e.Message + e.StackTrace);
+                if (write == null)
+                {
+                    // The day's file could not be opened: the batch goes back to the head of the
+                    // queue and is retried next cycle.
+                    lock (locker)
+                    {
+                        LogQueue.InsertRange(0, cloneLogQueue);
+                    }
+                }
             }
             finally
             {

@@ -1,6 +1,7 @@
 /*
- * Supplies the log file name, built from logDate as log_yyyyMMdd.log. Only LazyLog refreshes
- * logDate before writing; FileLog and TinyLog leave it at the date the LogCfg was created.
+ * Supplies the log file name: the name assigned to FileName, or else one built from logDate as
+ * log_yyyyMMdd.log. LazyLog and TinyLog refresh logDate before writing; FileLog leaves it at the
+ * date the LogCfg was created.
  */
 using System;
 
@@ -20,9 +21,11 @@ namespace End.DataCore.Log
         {
             get 
             {
-                fileName = string.Format("log_{0}.log", logDate.ToString("yyyyMMdd"));
-
-                return fileName;
+                if (!string.IsNullOrEmpty(fileName))
+                {
+                    return fileName;
+                }
+                return string.Format("log_{0}.log", logDate.ToString("yyyyMMdd"));
 
             }
             set

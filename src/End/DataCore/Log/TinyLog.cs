@@ -84,7 +84,8 @@ namespace End.DataCore.Log
         public void AddLog(string message, LogType logType)
         {
             // Reading Cfg creates one if none is set, so the inner logger uses LogCfg.FileName
-            // instead of its own daily name, and that name keeps the date this Cfg was created.
+            // instead of its own daily name; logDate is refreshed so that name follows the day.
+            Cfg.logDate = DateTime.Now;
             log.Cfg = Cfg;
             // With no LogName set, the prefix is "[]".
             log.AddLog("[" + _logName + "]" + message, logType);
