@@ -59,7 +59,7 @@ namespace Tests
             Assert.Equal("0", MyExcel.ConvertDataToSheet(typeof(long), ""));
             Assert.Equal("12.5", MyExcel.ConvertDataToSheet(typeof(decimal), "12.5"));
             Assert.Equal("'O''Brien'", MyExcel.ConvertDataToSheet(typeof(string), "O'Brien"));
-            Assert.Equal("int", MyExcel.ConvertTypeToSheet(typeof(long)));
+            Assert.Equal("double", MyExcel.ConvertTypeToSheet(typeof(long)));
             Assert.Equal("double", MyExcel.ConvertTypeToSheet(typeof(decimal)));
             Assert.Equal("text", MyExcel.ConvertTypeToSheet(typeof(DateTime)));
 

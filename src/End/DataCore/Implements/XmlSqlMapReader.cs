@@ -41,51 +41,53 @@ namespace End.DataCore.Implements
             string sContent = string.Empty;
             foreach (string file in files)
             {
-                reader = System.Xml.XmlReader.Create(file);
-
-                while (reader.Read())
+                using (reader = System.Xml.XmlReader.Create(file))
                 {
-                    switch (reader.NodeType)
-                    {
-                        case System.Xml.XmlNodeType.Element:
-                            if (string.Compare(reader.Name, "sql", true) == 0
-                                && string.Compare(reader.GetAttribute("id").ToString(), sqlID, true) == 0
-                                && string.Compare(reader.GetAttribute("type"), "dync", true) != 0
-                                )
-                            {
-                                bId = reader.GetAttribute("id").ToString();
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.Text:
-                            if (!string.IsNullOrEmpty(bId))
-                            {
-                                sContent += reader.Value;
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.CDATA:
-                            sContent += reader.Value;
-                            break;
-                        case System.Xml.XmlNodeType.EndElement:
-                            if (!string.IsNullOrEmpty(bId) && !string.IsNullOrEmpty(sContent))
-                            {
-                                if (addCache)
-                                {
-                                    CacheManager.GetSqlMappingCache().AddCache(bId.Trim(),sContent.Trim());
-                                }
-                                reader.Close();
 
-                                return sContent;
-                            }
-                            else
-                            {
-                                bId = string.Empty;
-                                sContent = string.Empty;
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.Attribute: break;
-                    }//end switch
-                }//end while read
-                reader.Close();
+                    while (reader.Read())
+                    {
+                        switch (reader.NodeType)
+                        {
+                            case System.Xml.XmlNodeType.Element:
+                                if (string.Compare(reader.Name, "sql", true) == 0
+                                    && string.Compare(reader.GetAttribute("id").ToString(), sqlID, true) == 0
+                                    && string.Compare(reader.GetAttribute("type"), "dync", true) != 0
+                                    )
+                                {
+                                    bId = reader.GetAttribute("id").ToString();
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.Text:
+                                if (!string.IsNullOrEmpty(bId))
+                                {
+                                    sContent += reader.Value;
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.CDATA:
+                                sContent += reader.Value;
+                                break;
+                            case System.Xml.XmlNodeType.EndElement:
+                                if (!string.IsNullOrEmpty(bId) && !string.IsNullOrEmpty(sContent))
+                                {
+                                    if (addCache)
+                                    {
+                                        CacheManager.GetSqlMappingCache().AddCache(bId.Trim(),sContent.Trim());
+                                    }
+                                    reader.Close();
+
+                                    return sContent;
+                                }
+                                else
+                                {
+                                    bId = string.Empty;
+                                    sContent = string.Empty;
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.Attribute: break;
+                        }//end switch
+                    }//end while read
+                    reader.Close();
+                }
             }//end foreach
             return sContent;
         }
@@ -93,15 +95,17 @@ namespace End.DataCore.Implements
         {
             foreach (string file in GetFiles())
             {
-                System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file);
-                while (reader.Read())
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file))
                 {
-                    if (reader.NodeType == System.Xml.XmlNodeType.Element && string.Compare(reader.Name, "sql", true) == 0)
+                    while (reader.Read())
                     {
-                        ReadModelByID(reader.GetAttribute("id"), true);
+                        if (reader.NodeType == System.Xml.XmlNodeType.Element && string.Compare(reader.Name, "sql", true) == 0)
+                        {
+                            ReadModelByID(reader.GetAttribute("id"), true);
+                        }
                     }
+                    reader.Close();
                 }
-                reader.Close();
             }
         }
 
@@ -124,155 +128,157 @@ namespace End.DataCore.Implements
             SqlMapper sqlMapper = null;
             foreach (string file in files)
             {
-                System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file);
-
-                while (reader.Read())
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file))
                 {
-                    switch (reader.NodeType)
+
+                    while (reader.Read())
                     {
-                        case System.Xml.XmlNodeType.Element:
-                            if (String.Compare(reader.Name, "sql", true) == 0
-                            && string.Compare(reader.GetAttribute("id").ToString(), sqlID, true) == 0
-                            )
-                            {
-                                if (String.Compare(reader.GetAttribute("type"), "dync", true) != 0)
+                        switch (reader.NodeType)
+                        {
+                            case System.Xml.XmlNodeType.Element:
+                                if (String.Compare(reader.Name, "sql", true) == 0
+                                && string.Compare(reader.GetAttribute("id").ToString(), sqlID, true) == 0
+                                )
+                                {
+                                    if (String.Compare(reader.GetAttribute("type"), "dync", true) != 0)
+                                    {
+                                        isSelectNode = true;
+                                    }
+                                    bId = reader.GetAttribute("id").ToString();
+                                    sqlMapper = new SqlMapper();
+                                    sqlMapper.SqlId =bId;
+                                    isSqlNode = true;
+                                }
+                                if (String.Compare(reader.Name, "select", true) == 0 && sqlMapper!=null)
                                 {
                                     isSelectNode = true;
+                                    isGroupNode = false;
+                                    isOrderNode = false;
+                                    isNormalNode = false;
+                                    isConditionNode = false;
                                 }
-                                bId = reader.GetAttribute("id").ToString();
-                                sqlMapper = new SqlMapper();
-                                sqlMapper.SqlId =bId;
-                                isSqlNode = true;
-                            }
-                            if (String.Compare(reader.Name, "select", true) == 0 && sqlMapper!=null)
-                            {
-                                isSelectNode = true;
-                                isGroupNode = false;
-                                isOrderNode = false;
-                                isNormalNode = false;
-                                isConditionNode = false;
-                            }
-                            if (String.Compare(reader.Name, "group", true) == 0 && sqlMapper != null)
-                            {
-                                isGroupNode = true;
-                                isSelectNode = false;
-                                isOrderNode = false;
-                                isNormalNode = false;
-                                isConditionNode = false;
-                            }
-                            if (String.Compare(reader.Name, "order", true) == 0 && sqlMapper != null)
-                            {
-                                isOrderNode = true;
-                                isSelectNode = false;
-                                isGroupNode = false;
-                                isNormalNode = false;
-                                isConditionNode = false;
-                            }
-                            if (String.Compare(reader.Name, "normal", true) == 0 && sqlMapper != null)
-                            {
-                                isNormalNode = true;
-                                isOrderNode = false;
-                                isSelectNode = false;
-                                isGroupNode = false;
-                                isConditionNode = false;
-                            }
-                            if (String.Compare(reader.Name, "condition", true) == 0 && sqlMapper != null)
-                            {
-                                isNormalNode = false;
-                                isOrderNode = false;
-                                isSelectNode = false;
-                                isGroupNode = false;
-                                isConditionNode = true;
-                                if (sqlMapper.Conditions == null)
+                                if (String.Compare(reader.Name, "group", true) == 0 && sqlMapper != null)
                                 {
-                                    sqlMapper.Conditions = new List<SqlCondition>();
+                                    isGroupNode = true;
+                                    isSelectNode = false;
+                                    isOrderNode = false;
+                                    isNormalNode = false;
+                                    isConditionNode = false;
                                 }
-                                sqlCondition = new SqlCondition();
-                                sqlCondition.Key = reader.GetAttribute("key");
-                                sqlCondition.Oper = reader.GetAttribute("oper");
-                                sqlCondition.Value = reader.GetAttribute("value");
-                                sqlCondition.ValueType = reader.GetAttribute("type");
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.Text:
-                            if (!string.IsNullOrEmpty(bId))
-                            {
+                                if (String.Compare(reader.Name, "order", true) == 0 && sqlMapper != null)
+                                {
+                                    isOrderNode = true;
+                                    isSelectNode = false;
+                                    isGroupNode = false;
+                                    isNormalNode = false;
+                                    isConditionNode = false;
+                                }
+                                if (String.Compare(reader.Name, "normal", true) == 0 && sqlMapper != null)
+                                {
+                                    isNormalNode = true;
+                                    isOrderNode = false;
+                                    isSelectNode = false;
+                                    isGroupNode = false;
+                                    isConditionNode = false;
+                                }
+                                if (String.Compare(reader.Name, "condition", true) == 0 && sqlMapper != null)
+                                {
+                                    isNormalNode = false;
+                                    isOrderNode = false;
+                                    isSelectNode = false;
+                                    isGroupNode = false;
+                                    isConditionNode = true;
+                                    if (sqlMapper.Conditions == null)
+                                    {
+                                        sqlMapper.Conditions = new List<SqlCondition>();
+                                    }
+                                    sqlCondition = new SqlCondition();
+                                    sqlCondition.Key = reader.GetAttribute("key");
+                                    sqlCondition.Oper = reader.GetAttribute("oper");
+                                    sqlCondition.Value = reader.GetAttribute("value");
+                                    sqlCondition.ValueType = reader.GetAttribute("type");
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.Text:
+                                if (!string.IsNullOrEmpty(bId))
+                                {
+                                    bXmlContent += reader.Value;
+                                    if (isSelectNode)
+                                    {
+                                        sqlMapper.SelectFrom += reader.Value;
+                                    }
+                                    if (isGroupNode)
+                                    {
+                                        sqlMapper.Group += reader.Value;
+                                    }
+                                    if (isOrderNode)
+                                    {
+                                        sqlMapper.Order += reader.Value;
+                                    }
+                                    if (isNormalNode)
+                                    {
+                                        sqlMapper.Where += reader.Value;
+                                    }
+                                    if (isConditionNode && sqlCondition != null)
+                                    {
+                                        sqlCondition.OutSql += reader.Value;
+                                    }
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.CDATA:
                                 bXmlContent += reader.Value;
                                 if (isSelectNode)
                                 {
-                                    sqlMapper.SelectFrom = reader.Value;
+                                
+                                    sqlMapper.SelectFrom += reader.Value;
                                 }
                                 if (isGroupNode)
                                 {
-                                    sqlMapper.Group = reader.Value;
+                                    sqlMapper.Group += reader.Value;
                                 }
                                 if (isOrderNode)
                                 {
-                                    sqlMapper.Order = reader.Value;
+                                    sqlMapper.Order += reader.Value;
                                 }
                                 if (isNormalNode)
                                 {
-                                    sqlMapper.Where = reader.Value;
+                                    sqlMapper.Where += reader.Value;
                                 }
                                 if (isConditionNode && sqlCondition != null)
                                 {
                                     sqlCondition.OutSql += reader.Value;
                                 }
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.CDATA:
-                            bXmlContent += reader.Value;
-                            if (isSelectNode)
-                            {
-                                
-                                sqlMapper.SelectFrom += reader.Value;
-                            }
-                            if (isGroupNode)
-                            {
-                                sqlMapper.Group += reader.Value;
-                            }
-                            if (isOrderNode)
-                            {
-                                sqlMapper.Order += reader.Value;
-                            }
-                            if (isNormalNode)
-                            {
-                                sqlMapper.Where += reader.Value;
-                            }
-                            if (isConditionNode && sqlCondition != null)
-                            {
-                                sqlCondition.OutSql += reader.Value;
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.EndElement:
-                            if (String.Compare(reader.Name, "condition", true) == 0 && isConditionNode)
-                            {
-                                sqlMapper.Conditions.Add(sqlCondition);
-                                sqlCondition = null;
-                            }
-                            if (isSqlNode && String.Compare(reader.Name, "sql", true) == 0)
-                            {
-                                reader.Close();
-                                if (addCache)
+                                break;
+                            case System.Xml.XmlNodeType.EndElement:
+                                if (String.Compare(reader.Name, "condition", true) == 0 && isConditionNode)
                                 {
-                                    CacheManager.GetSqlMappingCache().AddCache(bId.Trim(), sqlMapper);
+                                    sqlMapper.Conditions.Add(sqlCondition);
+                                    sqlCondition = null;
                                 }
-                                return sqlMapper;
-                            }
-                            break;
-                        case System.Xml.XmlNodeType.Attribute: break;
-                    }//end switch
-                }//end while read
-                if (sqlMapper!=null)
-                {
-                    reader.Close();
-                    if (addCache)
+                                if (isSqlNode && String.Compare(reader.Name, "sql", true) == 0)
+                                {
+                                    reader.Close();
+                                    if (addCache)
+                                    {
+                                        CacheManager.GetSqlMappingCache().AddCache(bId.Trim(), sqlMapper);
+                                    }
+                                    return sqlMapper;
+                                }
+                                break;
+                            case System.Xml.XmlNodeType.Attribute: break;
+                        }//end switch
+                    }//end while read
+                    if (sqlMapper!=null)
                     {
-                        CacheManager.GetSqlMappingCache().AddCache(bId.Trim(), sqlMapper);
+                        reader.Close();
+                        if (addCache)
+                        {
+                            CacheManager.GetSqlMappingCache().AddCache(bId.Trim(), sqlMapper);
+                        }
+                        return sqlMapper;
                     }
-                    return sqlMapper;
+                    reader.Close();
                 }
-                reader.Close();
             }//end foreach
             if (addCache)
             {

@@ -33,6 +33,7 @@ namespace End.DataCore.Log
             lock (obj)
             {
                     if (log == null) {
+                        ILog newLog;
                         string path = "";
                         path = Util.GetAppSettingValueByKey("LogPath");
                         // A LogPath that is not an existing directory is treated as relative and
@@ -45,26 +46,29 @@ namespace End.DataCore.Log
                         {
                             // Only the exact value "1" selects the lazy logger. The interval
                             // setting must be an integer string, or Convert.ToInt32 throws.
-                            log =new LazyLog(path);
-                            ((LazyLog)log).LazyInterval = Convert.ToInt32(Util.GetAppSettingValueByKeyNullDefault("LazyLogInterval", "5"));
+                            newLog =new LazyLog(path);
+                            ((LazyLog)newLog).LazyInterval = Convert.ToInt32(Util.GetAppSettingValueByKeyNullDefault("LazyLogInterval", "5"));
 
                         }
                         else
                         {
-                            log = new FileLog(path);
+                            newLog = new FileLog(path);
                         }
                         string logshowConsole = Util.GetAppSettingValueByKeyNullDefault("LogShowConsole", "0");
                         string logLevel = Util.GetAppSettingValueByKeyNullDefault("LogLevel", "3");
                         // Any value other than "0" turns the console echo on.
-                        log.ShowConsole = "0".Equals(logshowConsole) ? false : true;
+                        newLog.ShowConsole = "0".Equals(logshowConsole) ? false : true;
                         int _logLevel = 3;
                         // A non-numeric LogLevel leaves both the logger's own default and
                         // MyLogLevel unchanged.
                         if (int.TryParse(logLevel, out _logLevel))
                         {
                             MyLogLevel = _logLevel;
-                            log.LogLevel = _logLevel;
+                            newLog.LogLevel = _logLevel;
                         }
+                        // Published only once configured, so a caller on the fast path never gets a
+                        // logger whose interval, console echo or level is not yet set.
+                        log = newLog;
                     }
             }
             return log;

@@ -404,7 +404,8 @@ namespace End.DataCore.ModelBase
         /// 把自己修改过的属性值拷贝到目标中已有的同名属性
         /// </summary>
         /// <param name="dist"></param>
-        public void CopyTo(ObjBase dist)
+        /// <returns>目标；目标为空时返回自己的副本</returns>
+        public ObjBase CopyTo(ObjBase dist)
         {
             if (dist == null)
             {
@@ -423,7 +424,7 @@ namespace End.DataCore.ModelBase
                     }
                 }
             }
-            
+            return dist;
             
         }
 
