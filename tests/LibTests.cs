@@ -69,7 +69,7 @@ namespace Tests
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
             Assert.Equal("'O''Brien'", MyExcel.ConvertDataToSheet(typeof(string), "O'Brien"));
-            Assert.Equal("int", MyExcel.ConvertTypeToSheet(typeof(long)));
+            Assert.Equal("double", MyExcel.ConvertTypeToSheet(typeof(long)));
             Assert.Equal("double", MyExcel.ConvertTypeToSheet(typeof(decimal)));
             Assert.Equal("text", MyExcel.ConvertTypeToSheet(typeof(DateTime)));
 

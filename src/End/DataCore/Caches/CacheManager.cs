@@ -119,6 +119,7 @@ namespace End.DataCore.Caches
                 {
                     Logger.AddLog(string.Format("缓存key:[{0}]已经存在", key));
                 }
+                return;
             }
             lock (this.Container)
             {
@@ -303,7 +304,10 @@ namespace End.DataCore.Caches
         {
             if (cacheContainers.ContainsKey(cname))
             {
-                cacheContainers.Remove(cname);
+                lock (addLocker)
+                {
+                    cacheContainers.Remove(cname);
+                }
             }
         }
         public static ICache GetCacheContainer(string cname)
@@ -328,7 +332,12 @@ namespace End.DataCore.Caches
                 Thread.Sleep(1000 * 20);
                 try
                 {
-                    foreach (ICache item in cacheContainers.Values)
+                    List<ICache> caches;
+                    lock (addLocker)
+                    {
+                        caches = new List<ICache>(cacheContainers.Values);
+                    }
+                    foreach (ICache item in caches)
                     {
                         ClearCache(item);
                     }

@@ -87,11 +87,12 @@ namespace End.DataCore.Implements
             StringBuilder sbCols = null;
             StringBuilder sbVals = null;
             
-            if (InsertSql.ContainsKey(key))
+            //读也要加锁，免得和写入同时进行
+            lock (lockObj)
             {
-                sql = InsertSql[key];
+                InsertSql.TryGetValue(key, out sql);
             }
-            else
+            if (string.IsNullOrEmpty(sql))
             {
                 sbCols = new StringBuilder(" INSERT INTO ");
                 sbVals = new StringBuilder();
