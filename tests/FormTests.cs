@@ -46,12 +46,15 @@ namespace Tests
                 fu.AppendLv(lv, new[] { "D", "" });
                 fu.RemoveLv(lv, "a", 0);
                 Assert.Equal("B 1 x|C 2|D 3", Rows(lv));
+                // 合并的行比原项多一格：补上这一格，后面的行照样合并
+                fu.UpdateLv(lv, new List<string[]> { new[] { "C", "2", "y" }, new[] { "E", "4" } });
+                Assert.Equal("B 1 x|C 2 y|D 3|E 4", Rows(lv));
 
                 // 越界的值经 Invoke 抛回调用方（Mono 再包一层 TargetInvocationException）；列表助手吞掉异常
                 Exception e = Assert.ThrowsAny<Exception>(() => fu.SetNum(nm, 11));
                 Assert.IsType<ArgumentOutOfRangeException>(e.GetBaseException());
                 fu.RemoveLv(lv, "B", 5);
-                Assert.Equal("B 1 x|C 2|D 3", Rows(lv));
+                Assert.Equal("B 1 x|C 2 y|D 3|E 4", Rows(lv));
                 fu.UpdateLv(lv, null);
                 Assert.Equal("", Rows(lv));
             }

@@ -104,5 +104,26 @@ namespace Tests
             Assert.False(File.Exists(bak));
             Assert.Equal("", Cfg.GetCfg("Auto"));
         }
+
+        [Fact]
+        public void BrokenSharedFileLeavesRoleAndUserSettings()
+        {
+            string com = Path.Combine(dir, "cfg.end");
+            Cfg.SetCfg("Auto", "1");
+            Cfg.BackCfg();
+            Cfg.SetCfg("Auto", "2");
+            FileCfg u = new FileCfg("u8a");
+            u.SetCfg("Auto", "3");
+            foreach (Action bad in new Action[] { () => Cfg.SetComCfg("Ver", "1"), () => Cfg.GetComCfg("Ver"), () => u.SetComCfg("Ver", "1") })
+            {
+                File.WriteAllText(com, "坏");
+                bad();
+                Assert.Equal("2", Cfg.GetCfg("Auto"));
+                Assert.Equal("3", u.GetCfg("Auto"));
+            }
+            // 坏的公共文件已删掉，下次重建后可以再写
+            Cfg.SetComCfg("Ver", "5");
+            Assert.Equal("5", u.GetComCfg("Ver"));
+        }
     }
 }

@@ -2,7 +2,7 @@
  * Sends one AMF message to a remote service over HTTP POST and returns the AMF reply. The shared
  * Helper builds the request. This class then sets the AMF headers, serializes the message into the
  * request body, and reads and deserializes the response, decompressing it when Sys.USE_GZIP is
- * set. Any failure propagates to the caller.
+ * set. Any failure propagates to the caller, after the response and its streams are closed.
  */
 using System;
 using FluorineFx.IO;
@@ -43,13 +43,14 @@ namespace QuaveRen
         public AMFMessage RemoteCall(AMFMessage parms, string url)
         {
             AMFMessage message = null;
+            HttpWebResponse response = null;
+            AMFDeserializer deserializer = null;
             try
             {
                 // The content type is set before BuildRequest builds the request for url.
                 Helper.ContentType = "application/x-amf";
                 Helper.BuildRequest(url);
 
-                HttpWebResponse response = null;
                 // Timeout is in milliseconds, so this allows 200 seconds.
                 Helper.Request.Timeout = 200000;
                 Helper.Request.Method = "POST";
@@ -72,7 +73,6 @@ namespace QuaveRen
                 response = (HttpWebResponse)Helper.Request.GetResponse();
 
                 System.IO.Stream resStream = response.GetResponseStream();
-                AMFDeserializer deserializer = null;
                 if (Sys.USE_GZIP)
                 {
                     // leaveOpen set to true keeps resStream open after decoding, so it is closed
@@ -100,6 +100,19 @@ namespace QuaveRen
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                // A failed read skips the Close calls above. Closing the deserializer closes the
+                // gzip stream it reads, and closing the response closes the response stream.
+                if (deserializer != null)
+                {
+                    deserializer.Close();
+                }
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
             return message;
         }

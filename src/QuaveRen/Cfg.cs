@@ -63,23 +63,27 @@ namespace QuaveRen
                 builder.Append("<setting></setting>");
                 // This branch runs only when the file is absent, so OpenOrCreate always starts
                 // from an empty file.
-                FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate);
-                StreamWriter writer = new StreamWriter(stream);
-                writer.Write(builder.ToString());
-                writer.Flush();
-                writer.Close();
-                stream.Close();
+                using (FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate))
+                {
+                    StreamWriter writer = new StreamWriter(stream);
+                    writer.Write(builder.ToString());
+                    writer.Flush();
+                    writer.Close();
+                    stream.Close();
+                }
             }
             if (!File.Exists(comFileName))
             {
                 StringBuilder builder2 = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
                 builder2.Append("<setting></setting>");
-                FileStream stream2 = new FileStream(comFileName, FileMode.OpenOrCreate);
-                StreamWriter writer2 = new StreamWriter(stream2);
-                writer2.Write(builder2.ToString());
-                writer2.Flush();
-                writer2.Close();
-                stream2.Close();
+                using (FileStream stream2 = new FileStream(comFileName, FileMode.OpenOrCreate))
+                {
+                    StreamWriter writer2 = new StreamWriter(stream2);
+                    writer2.Write(builder2.ToString());
+                    writer2.Flush();
+                    writer2.Close();
+                    stream2.Close();
+                }
             }
         }
 
@@ -181,7 +185,9 @@ namespace QuaveRen
         }
 
         /// <summary>
-        /// Same add-or-replace as SetCfg, but on the shared file and without taking the lock.
+        /// Same add-or-replace as SetCfg, but on the shared file and without taking the lock. A
+        /// shared file that fails to parse is deleted, so the next Init recreates it empty; the
+        /// per-role file is left alone.
         /// </summary>
         public static void SetComCfg(string key, string value)
         {
@@ -208,7 +214,10 @@ namespace QuaveRen
             catch (Exception exception)
             {
                 LogManager.GetLogger().Error("配置读取失败！" + exception.Message);
-                OnError();
+                if (exception is XmlException)
+                {
+                    File.Delete(comFileName);
+                }
             }
         }
 
@@ -244,7 +253,9 @@ namespace QuaveRen
         }
 
         /// <summary>
-        /// Same lookup as GetCfg, against the shared file and without the lock.
+        /// Same lookup as GetCfg, against the shared file and without the lock. On failure it
+        /// returns "" and, like SetComCfg, deletes a shared file that fails to parse instead of
+        /// running OnError.
         /// </summary>
         public static string GetComCfg(string key)
         {
@@ -264,7 +275,10 @@ namespace QuaveRen
             catch (Exception exception)
             {
                 LogManager.GetLogger().Error("配置读取失败！" + exception.Message);
-                OnError();
+                if (exception is XmlException)
+                {
+                    File.Delete(comFileName);
+                }
                 return "";
             }
         }

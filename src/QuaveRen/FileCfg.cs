@@ -1,10 +1,11 @@
 /*
  * Instance form of the same XML settings store, bound to one user id given to the constructor. Its
  * per-user file is that id plus .cfg in the program directory, beside the shared cfg.end. GetCfg,
- * GetComCfg and SetComCfg call Init first to recreate missing files. A failed load or save calls
- * OnError, which deletes the per-user file and restores it from id_bak.cfg when that backup's
- * first line starts with "<". The daily helpers keep values in the same timestamp, underscore and
- * count form as the static store.
+ * GetComCfg and SetComCfg call Init first to recreate missing files. A failed load or save of the
+ * per-user file calls OnError, which deletes the per-user file and restores it from id_bak.cfg
+ * when that backup's first line starts with "<"; a shared file that fails to parse is deleted.
+ * The daily helpers keep values in the same timestamp, underscore and count form as the static
+ * store.
  */
 namespace QuaveRen
 {
@@ -74,23 +75,27 @@ namespace QuaveRen
             {
                 StringBuilder builder = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
                 builder.Append("<setting></setting>");
-                FileStream stream = new FileStream(this.fileName, FileMode.OpenOrCreate);
-                StreamWriter writer = new StreamWriter(stream);
-                writer.Write(builder.ToString());
-                writer.Flush();
-                writer.Close();
-                stream.Close();
+                using (FileStream stream = new FileStream(this.fileName, FileMode.OpenOrCreate))
+                {
+                    StreamWriter writer = new StreamWriter(stream);
+                    writer.Write(builder.ToString());
+                    writer.Flush();
+                    writer.Close();
+                    stream.Close();
+                }
             }
             if (!File.Exists(this.comFileName))
             {
                 StringBuilder builder2 = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
                 builder2.Append("<setting></setting>");
-                FileStream stream2 = new FileStream(this.comFileName, FileMode.OpenOrCreate);
-                StreamWriter writer2 = new StreamWriter(stream2);
-                writer2.Write(builder2.ToString());
-                writer2.Flush();
-                writer2.Close();
-                stream2.Close();
+                using (FileStream stream2 = new FileStream(this.comFileName, FileMode.OpenOrCreate))
+                {
+                    StreamWriter writer2 = new StreamWriter(stream2);
+                    writer2.Write(builder2.ToString());
+                    writer2.Flush();
+                    writer2.Close();
+                    stream2.Close();
+                }
             }
         }
 
@@ -174,7 +179,8 @@ namespace QuaveRen
         }
 
         /// <summary>
-        /// Same add-or-replace on the shared file, without the lock.
+        /// Same add-or-replace on the shared file, without the lock. A shared file that fails to
+        /// parse is deleted, so the next Init recreates it empty; the per-user file is left alone.
         /// </summary>
         public void SetComCfg(string key, string value)
         {
@@ -201,7 +207,10 @@ namespace QuaveRen
             catch (Exception exception)
             {
                 LogManager.GetLogger().Error("配置读取失败！" + exception.Message);
-                this.OnError();
+                if (exception is XmlException)
+                {
+                    File.Delete(this.comFileName);
+                }
             }
         }
 
@@ -236,7 +245,8 @@ namespace QuaveRen
         }
 
         /// <summary>
-        /// Same lookup on the shared file, without the lock.
+        /// Same lookup on the shared file, without the lock; a shared file that fails to parse is
+        /// deleted, as in SetComCfg.
         /// </summary>
         public string GetComCfg(string key)
         {
@@ -256,7 +266,10 @@ namespace QuaveRen
             catch (Exception exception)
             {
                 LogManager.GetLogger().Error("配置读取失败！" + exception.Message);
-                this.OnError();
+                if (exception is XmlException)
+                {
+                    File.Delete(this.comFileName);
+                }
                 return "";
             }
         }

@@ -35,7 +35,8 @@ namespace QuaveRen
         /// <summary>
         /// A null rows list clears the view. With update false, every item is replaced by the given
         /// rows in order. With update true, rows are merged by their first cell: a row whose key
-        /// matches an item overwrites that item's later cells, and an unmatched row is appended.
+        /// matches an item overwrites that item's later cells, adding any cells the item lacks, and
+        /// an unmatched row is appended.
         /// For example, an existing item ("A","1") and rows [("A","9"),("B","2")] give ("A","9")
         /// and ("B","2").
         /// </summary>
@@ -81,7 +82,14 @@ namespace QuaveRen
                                     flag = true;
                                     for (int j = 1; j < strArray2.Length; j++)
                                     {
-                                        lv.Items[i].SubItems[j].Text = strArray2[j];
+                                        if (j < lv.Items[i].SubItems.Count)
+                                        {
+                                            lv.Items[i].SubItems[j].Text = strArray2[j];
+                                        }
+                                        else
+                                        {
+                                            lv.Items[i].SubItems.Add(strArray2[j]);
+                                        }
                                     }
                                 }
                             }
