@@ -8,6 +8,7 @@ using End.EVTANIACore;
 using End.EVTANIACore.HeroMgr;
 using End.EVTANIACore.Model;
 using End.EVTANIACore.NetService;
+using End.EVTANIACore.WorldMgr;
 using Xunit;
 
 namespace Tests
@@ -81,6 +82,51 @@ namespace Tests
             }
             Assert.Equal(new[] { 3, 1 }, dc.GetMyCountryFightCityList().Select(c => c.cityVo.id));
             Assert.Equal(new[] { 4 }, dc.GetBossCity().Select(c => c.cityVo.id));
+        }
+
+        [Fact]
+        public void CountryFightSendsTheGeneralsToTheCityItMarksChosen()
+        {
+            dc.GetCfg().AutoCountryFight = true;
+            dc.CurrentJLInfoList = new List<JiangLingInfo> { Jl(5) };
+            dc.InitMapGeneral();
+            for (int id = 1; id <= 4; id++)
+            {
+                City city = new City();
+                city.cityVo.id = id;
+                city.cityVo.status = EnumCityStatus.BATTLE;
+                dc.AddCity(id, city);
+            }
+            WorldMapMgr mgr = new WorldMapMgr { CurrentLoginData = ld };
+            for (int i = 0; i < 5; i++)
+            {
+                mgr.GoCountryFightCity();
+                Assert.Equal(dc.GetMyCountryFightCityList().Last().cityVo.id, System.Convert.ToInt32(Sent(MessageType.CG_WORLDMAP_ROUTE).Last()[1]));
+            }
+        }
+
+        [Fact]
+        public void MessagesAboutAGeneralNotHereLeaveTheOthersUpdated()
+        {
+            dc.CurrentJLInfoList = new List<JiangLingInfo> { Jl(5) };
+            dc.InitMapGeneral();
+            new JinagLingInfoHandler { CurrentLoginData = ld }.ProcessData(ld, MessageType.GC_JIANG_LING_MU_BING,
+                new List<object> { new ArrayList { new ArrayList { 9L, 500, 300, 60 }, new ArrayList { 5L, 1000, 800, 60 } } });
+            Assert.Equal(800, dc.GetJiangLingByID(5).totalBingLiNow);
+            new WorldMapHandler { CurrentLoginData = ld }.ProcessData(ld, MessageType.GC_WORLDMAP_MOVE_TONGBU, new List<object> { 9L, 0 });
+        }
+
+        [Fact]
+        public void CivilEventInitClearsOldBanditMarkers()
+        {
+            City city = new City();
+            city.Init(103);
+            dc.AddCity(103, city);
+            MinShengHandler h = new MinShengHandler { CurrentLoginData = ld };
+            h.ProcessData(ld, MessageType.GC_MINSHENG_INITDATA, new List<object> { new ArrayList { new ArrayList { 1L, 501, 600, 103, 1 } } });
+            Assert.NotNull(city.cityVo.voMinsheng);
+            h.ProcessData(ld, MessageType.GC_MINSHENG_INITDATA, new List<object> { new ArrayList() });
+            Assert.Null(city.cityVo.voMinsheng);
         }
 
         [Fact]

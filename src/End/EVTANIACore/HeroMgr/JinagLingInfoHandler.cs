@@ -58,6 +58,10 @@ namespace End.EVTANIACore.HeroMgr
                 ArrayList infoList = (ArrayList)jlMbList[index];
                 long idSvr = Convert.ToInt64(infoList[0]);
                 JiangLingInfo jl = this.GetDC().GetJiangLingByID(idSvr);
+                if (jl == null)
+                {
+                    continue;
+                }
                 jl.totalBingLiNow = Convert.ToInt32(infoList[2]);
                 jl.totalBingLiMax = Convert.ToInt32(infoList[1]);
                 jl.muBingTime = Convert.ToInt32(infoList[3]);
@@ -84,7 +88,7 @@ namespace End.EVTANIACore.HeroMgr
             ShowLog("---update jiangling status ");
             // data[0] is the server id and data[1] the new status. The refresh event is raised
             // even when no general matched.
-            int idSvr = Convert.ToInt32(data[0]);
+            long idSvr = Convert.ToInt64(data[0]);
             JiangLingInfo jl = this.GetDC().GetJiangLingByID(idSvr);
 
             if (jl != null)

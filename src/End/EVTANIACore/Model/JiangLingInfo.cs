@@ -28,9 +28,9 @@ namespace End.EVTANIACore.Model
         public JiangLingInfo(int _idExcel)
         {
             idExcel = _idExcel;
-            // The table is loaded here only when the id is negative; for any other id, InitDB or
+            // The table is loaded here for a positive id; for 0 or a negative id, InitDB or
             // InitServer must be called later.
-            if (idExcel < 0)
+            if (idExcel > 0)
             {
                 InitDB();
             }

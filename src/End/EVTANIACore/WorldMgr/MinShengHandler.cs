@@ -120,8 +120,9 @@ namespace End.EVTANIACore.WorldMgr
         }
 
         /// <summary>
-        /// Full reset: the markers of both old lists are removed before the lists are replaced.
-        /// This way no city keeps a marker for an event the server no longer reports.
+        /// Full reset: the markers of both old lists and of the old bandit entries are removed
+        /// before the lists are replaced. This way no city keeps a marker for an event the server
+        /// no longer reports.
         /// </summary>
         private void MinShengInit(LoginData loginData, int type, List<object> data)
         {
@@ -136,6 +137,14 @@ namespace End.EVTANIACore.WorldMgr
             {
                 City c = GetDC().GetCityByID(GetDC().MingShengDataOnce[i].cityId);
                 c.RemoveShijian();
+            }
+            for (int i = 0; i < GetDC().YewaiBossData.Count; i++)
+            {
+                if (GetDC().YewaiBossData[i] is Vo_minsheng)
+                {
+                    City c = GetDC().GetCityByID(((Vo_minsheng)GetDC().YewaiBossData[i]).cityId);
+                    c.RemoveShijian();
+                }
             }
             GetDC().MingShengData = new List<Vo_minsheng>();
             GetDC().MingShengDataOnce = new List<Vo_minsheng>();
@@ -189,8 +198,8 @@ namespace End.EVTANIACore.WorldMgr
         /// <summary>
         /// For each entry, rt[0] is a type and rt[1] a refresh time. A VoYewaiBoss placeholder with
         /// that refresh time is appended for type 5 or 8 when YewaiBossData holds no Vo_minsheng of
-        /// that type. Other types are ignored. The check looks only for Vo_minsheng, so a
-        /// placeholder is appended even when one of the same type already exists.
+        /// that type. Other types are ignored. A placeholder of the same type that already exists
+        /// takes the new refresh time instead.
         /// </summary>
         private void MinShengNextTime(LoginData loginData, int type, List<object> data)
         {
@@ -208,6 +217,12 @@ namespace End.EVTANIACore.WorldMgr
                     {
                         if ((bossList[j] is Vo_minsheng) && (bossList[j].type == cityType))
                         {
+                            found = true;
+                            break;
+                        }
+                        if ((bossList[j] is VoYewaiBoss) && (((VoYewaiBoss)bossList[j]).type == cityType))
+                        {
+                            bossList[j].leftTimeFresh = Convert.ToInt32(rt[1]);
                             found = true;
                             break;
                         }

@@ -339,6 +339,9 @@ namespace End.EVTANIACore.WorldMgr
 			int tmpTongBu = Convert.ToInt32(data[1]);
 			
 			MapGeneral tmpMg = GetDC().GetMapGeneralByJLID(tmpJiangLingId);
+			if(tmpMg==null){
+				return;
+			}
 			if(tmpTongBu!=1){
 				tmpMg.SetPath(null,false);
 			}
@@ -413,6 +416,9 @@ namespace End.EVTANIACore.WorldMgr
 		private void JiangLingStatusInCity(LoginData loginData,int type,List<object> data){
 			long generalId = Convert.ToInt64(data[0].ToString());
 			int status = Convert.ToInt32(data[1].ToString());
+			if(GetDC().GetMapGeneralByJLID(generalId)==null){
+				return;
+			}
 			GetDC().GetMapGeneralByJLID(generalId).jiangling.statusInCity = status;
 			
 			GMEventCenter.OnRefreshJL(loginData);

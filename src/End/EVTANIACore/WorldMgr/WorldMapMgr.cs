@@ -83,11 +83,12 @@ namespace End.EVTANIACore.WorldMgr{
         	List<City> mylist = GetDC().GetMyCountryFightCityList();
         	if (mylist == null || mylist.Count <= 0)
         		return;
-        	mylist[rd.Next(0, mylist.Count)].LastChoose = DateTime.Now;
+        	City tmpCity = mylist[rd.Next(0, mylist.Count)];
+        	tmpCity.LastChoose = DateTime.Now;
         	
 			List<MapGeneral> mgs = new JiangLingMgr(CurrentLoginData).GetCanUseJiangling();
 			if(mgs==null || mgs.Count==0) return;
-        	int tmpCityIdBeforAttack = mylist[0].cityVo.id;
+        	int tmpCityIdBeforAttack = tmpCity.cityVo.id;
 			foreach(MapGeneral mg in mgs){
 				JiangLingInfo vo = mg.jiangling;
 				if(vo.GetBingLiPercent()<GetDC().GetCfg().FightPercent) Mubing(vo);

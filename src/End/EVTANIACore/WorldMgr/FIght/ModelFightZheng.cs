@@ -58,6 +58,7 @@ namespace End.EVTANIACore.WorldMgr.FIght
 				dic = new Dictionary<long, VoFightZheng>();
 				attackList = new List<VoFightMember>();
 				deAttackList = new List<VoFightMember>();
+				return;
 			}
 			bool isFirstInit = false;
 			if (dic == null || dic.Count == 0)
