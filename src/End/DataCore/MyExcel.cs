@@ -426,35 +426,30 @@ namespace End.DataCore
         /// <returns>包含指定sheet的DataSet</returns>
         public static DataSet GetExcelToDataSet(string FileFullPath, bool no_HDR, string SheetName)
         {
-            OleDbConnection objConn = null;
             try
             {
                 string strConn = GetExcelConnectionString(FileFullPath, no_HDR);
 
                 //創建一個連接
-                objConn = new OleDbConnection(strConn);
-                objConn.Open();
+                using (OleDbConnection objConn = new OleDbConnection(strConn))
+                {
+                    objConn.Open();
 
-                DataSet resdataset = new DataSet();
+                    DataSet resdataset = new DataSet();
 
-                //若SQLStr 有誤(如Excel 中無此Sheet)的話，則會拋出例外情形
-                OleDbDataAdapter myCommand = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", SheetName), objConn);
-                //這裡就是Excel檔的資料。他會自動變成你第一個Row的資料
-                myCommand.Fill(resdataset, SheetName);
+                    //若SQLStr 有誤(如Excel 中無此Sheet)的話，則會拋出例外情形
+                    OleDbDataAdapter myCommand = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", SheetName), objConn);
+                    //這裡就是Excel檔的資料。他會自動變成你第一個Row的資料
+                    myCommand.Fill(resdataset, SheetName);
 
-                //使用完畢，關閉檔案
-                objConn.Close();
-                return resdataset;
+                    //使用完畢，關閉檔案
+                    objConn.Close();
+                    return resdataset;
+                }
             }
             catch (Exception e)
             {
                 throw new Exception(e.Message);
-            }
-            finally
-            {
-                //出错时也关闭连接
-                if (objConn != null)
-                    objConn.Close();
             }
 
         }

@@ -18,6 +18,15 @@ namespace End.DataCore.Implements
             get { return _sqlmapping; }
             set { _sqlmapping = value; }
         }
+        /// <summary>
+        /// 取SqlID对应的SqlMapper，找不到时抛出带SqlID的异常
+        /// </summary>
+        private SqlMapper GetSqlMapper(string sqlID, List<Column> parms)
+        {
+            SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlID, parms);
+            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlID);
+            return mapper;
+        }
         private String FilterChar(String sql)
         {
             sql = sql.Replace("\r", " ").Replace("\n"," ").Replace("\t", " ");
@@ -31,8 +40,7 @@ namespace End.DataCore.Implements
         {
             int rows = 0;
 
-            SqlMapper mapper = _sqlmapping.GetSqlMapper(sql,parms);
-            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sql);
+            SqlMapper mapper = GetSqlMapper(sql,parms);
             ProcessSqlMapper(mapper,parms);
 
             string sqlStr = this.FilterChar(mapper.ToString());
@@ -73,8 +81,7 @@ namespace End.DataCore.Implements
 
         public override DataTable ExecuteQuery(string sql, List<Column> parms)
         {
-            SqlMapper mapper = _sqlmapping.GetSqlMapper(sql,parms);
-            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sql);
+            SqlMapper mapper = GetSqlMapper(sql,parms);
             ProcessSqlMapper(mapper,parms);
             string sqlStr = this.FilterChar(mapper.ToString());
 
@@ -83,8 +90,7 @@ namespace End.DataCore.Implements
 
         public override PageInfo PageQuery(SqlMapper sqlMapper, int pageIndex, int pageSize, List<Column> parms)
         {
-            SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlMapper.SqlId,parms);
-            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlMapper.SqlId);
+            SqlMapper mapper = GetSqlMapper(sqlMapper.SqlId,parms);
             if (!string.IsNullOrEmpty(sqlMapper.Order) && sqlMapper.Order.Trim() != "")
             {
                 mapper.Order = sqlMapper.Order;
@@ -96,8 +102,7 @@ namespace End.DataCore.Implements
 
         public override PageInfo PageQueryWithoutTotalCount(SqlMapper sqlMapper, int pageIndex, int pageSize, List<Column> parms)
         {
-            SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlMapper.SqlId, parms);
-            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlMapper.SqlId);
+            SqlMapper mapper = GetSqlMapper(sqlMapper.SqlId, parms);
             if (!string.IsNullOrEmpty(sqlMapper.Order) && sqlMapper.Order.Trim() != "")
             {
                 mapper.Order = sqlMapper.Order;
@@ -109,8 +114,7 @@ namespace End.DataCore.Implements
 
         public PageInfo PageQuery(String sqlID, int pageIndex, int pageSize,List<Column> parms)
         {
-            SqlMapper mapper = _sqlmapping.GetSqlMapper(sqlID,parms);
-            if (mapper == null) throw new ArgumentException("找不到指定SqlID:" + sqlID);
+            SqlMapper mapper = GetSqlMapper(sqlID,parms);
             ProcessSqlMapper(mapper,parms);
 
             return base.PageQuery(mapper,pageIndex,pageSize,parms);

@@ -19,6 +19,22 @@ namespace End.DataCore.Log
         public static int MyLogLevel=3;
 
         /// <summary>
+        /// 日志目录：A LogPath that is not an existing directory is treated as relative and
+        /// prefixed with the current directory from Util, unless it names a drive or share
+        /// (C:\logs); one that starts with / stays under the program folder.
+        /// </summary>
+        internal static string GetLogPath()
+        {
+            string path = "";
+            path = Util.GetAppSettingValueByKey("LogPath");
+            if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
+            {
+                path = Util.GetCurrentDirectory() + path;
+            }
+            return path;
+        }
+
+        /// <summary>
         /// 获取日志
         /// </summary>
         /// <returns></returns>
@@ -34,15 +50,7 @@ namespace End.DataCore.Log
             {
                     if (log == null) {
                         ILog newLog;
-                        string path = "";
-                        path = Util.GetAppSettingValueByKey("LogPath");
-                        // A LogPath that is not an existing directory is treated as relative and
-                        // prefixed with the current directory from Util, unless it names a drive
-                        // or share (C:\logs); one that starts with / stays under the program folder.
-                        if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
-                        {
-                            path = Util.GetCurrentDirectory() + path;
-                        }
+                        string path = GetLogPath();
                         if ("1".Equals(Util.GetAppSettingValueByKeyNullDefault("LazyLog", "0")))
                         {
                             // Only the exact value "1" selects the lazy logger. The interval

@@ -68,13 +68,8 @@ namespace End.DataCore.Log
         /// </summary>
         public TinyLog()
         {
-            // Prefixes the current directory the same way as LogManager.
-            string path = Util.GetAppSettingValueByKey("LogPath");
-            if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
-            {
-                path = Util.GetCurrentDirectory() + path;
-            }
-            log = new FileLog(path);
+            // The same log folder as LogManager's logger.
+            log = new FileLog(LogManager.GetLogPath());
             string logshowConsole = Util.GetAppSettingValueByKeyNullDefault("LogShowConsole", "0");
             string logLevel = Util.GetAppSettingValueByKeyNullDefault("LogLevel", "3");
             log.ShowConsole = "0".Equals(logshowConsole) ? false : true;
