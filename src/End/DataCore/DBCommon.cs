@@ -439,9 +439,8 @@ namespace End.DataCore
         {
             // Only the exact Oracle client name gets ':'. Every other provider, including the
             // SQLite, MySQL, OLE DB and ODBC names above, gets '@'.
-            string useDbProvider = dbProvider;
             string retValue = "@";
-            switch (useDbProvider)
+            switch (dbProvider)
             {
                 case "System.Data.OracleClient":
                     retValue = ":";

@@ -116,13 +116,11 @@ namespace End.DataCore
 			// FormatException.
 			long lTime = long.Parse(timeStamp + "0000000");
 			TimeSpan toNow = new TimeSpan(lTime);
-			DateTime dt = dtStart.Add(toNow);
-			return dt;
+			return dtStart.Add(toNow);
 		}
 
 		public static DateTime ConvertToDatetime(double  minis)
 		{
-			DateTime time = DateTime.MinValue;
 			DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 			// The value is taken as milliseconds, like the long overload.
 			long lTime = (long)(minis * TimeSpan.TicksPerMillisecond);
@@ -166,9 +164,7 @@ namespace End.DataCore
 
 		private static char ConverUnicodeStringToChar(string str)
 		{
-			char outString = '\0';
-			outString = (char)int.Parse(str.Remove(0, 2), System.Globalization.NumberStyles.HexNumber);
-			return outString;
+			return (char)int.Parse(str.Remove(0, 2), System.Globalization.NumberStyles.HexNumber);
 		}
 
 		#region DataTable To Dic
@@ -249,8 +245,7 @@ namespace End.DataCore
 			List<Dictionary<string, object>> dicList = new List<Dictionary<string, object>>();
 			foreach (T item in list)
 			{
-				ModelBase.ObjBase objBase = (ModelBase.ObjBase)item;
-				dicList.Add(objBase.ToDicForExcludeColumn());
+				dicList.Add(item.ToDicForExcludeColumn());
 			}
 			return dicList;
 		}

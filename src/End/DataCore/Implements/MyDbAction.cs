@@ -412,7 +412,7 @@ namespace End.DataCore.Implements
                 {
                     if (dataReader.Read())
                     {
-                        totalCount = Convert.ToInt32(dataReader.GetInt32(0));
+                        totalCount = dataReader.GetInt32(0);
                     }
                 }
                 //然后查询相关的页记录
@@ -440,7 +440,6 @@ namespace End.DataCore.Implements
 
                 dataAdapter.SelectCommand = cmd;
                 DataSet ds = new DataSet();
-                ds = new DataSet();
                 dataAdapter.Fill(ds);
                 pageInfo.ResultTable = ds.Tables[0];
                 pageInfo.QueryCount = pageInfo.ResultTable.Rows.Count;
@@ -486,7 +485,6 @@ namespace End.DataCore.Implements
 
                 dataAdapter.SelectCommand = cmd;
                 DataSet ds = new DataSet();
-                ds = new DataSet();
                 dataAdapter.Fill(ds);
                 pageInfo.ResultTable = ds.Tables[0];
                 pageInfo.QueryCount = pageInfo.ResultTable.Rows.Count;

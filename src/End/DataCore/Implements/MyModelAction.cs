@@ -126,8 +126,7 @@ namespace End.DataCore.Implements
                 this.ShowSql(sql);
                 return sql;
             }
-            string rsql = "";
-            rsql = sbCols.ToString().TrimEnd(',') + ") Values(" + sbVals.ToString().TrimEnd(',') + ")";
+            string rsql = sbCols.ToString().TrimEnd(',') + ") Values(" + sbVals.ToString().TrimEnd(',') + ")";
 
             if (!InsertSql.ContainsKey(key))
             {
@@ -638,7 +637,7 @@ namespace End.DataCore.Implements
             IDataReader _idr0 = MyAction.ExecuteReader(pageCountSql, pams);
             if (_idr0.Read())
             {
-                total = Convert.ToInt32(_idr0.GetInt32(0));
+                total = _idr0.GetInt32(0);
             }
             _idr0.Close();
             line.TotalCount = total;
@@ -646,7 +645,7 @@ namespace End.DataCore.Implements
             line.PageCount = (int)Math.Ceiling((decimal)(line.TotalCount) / (decimal)pageSize);
             IDataReader _idr = MyAction.ExecuteReader(pageSql, pams);
             List<T> list = DBCommon.ConvertObjFromReader<T>(_idr);
-            line.ResultList = (List<T>)list;
+            line.ResultList = list;
             _idr.Close();
             return line;
         }

@@ -25,8 +25,7 @@ namespace End.DataCore.Log
         /// </summary>
         internal static string GetLogPath()
         {
-            string path = "";
-            path = Util.GetAppSettingValueByKey("LogPath");
+            string path = Util.GetAppSettingValueByKey("LogPath");
             if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
             {
                 path = Util.GetCurrentDirectory() + path;

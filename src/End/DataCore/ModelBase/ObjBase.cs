@@ -223,8 +223,7 @@ namespace End.DataCore.ModelBase
             // Loads through the session's ModelAction, passing the target type and id unchanged;
             // any failure comes from that call.
             IDbAction session = DbSessionFactory.GetDbSession();
-            object obj = session.ModelAction.GetObjByID(t,id);
-            return obj;
+            return session.ModelAction.GetObjByID(t,id);
         }
 
         /// <summary>
