@@ -314,13 +314,13 @@ namespace Tests
         public void IdBlocksFromMaxIds()
         {
             Db.Reset();
-            IIDCreator ids = DbSessionFactory.GetIDCreater(DBCommon.GetProvider("MainServer"));
+            IIDCreator ids = DbSessionFactory.GetIDCreator(DBCommon.GetProvider("MainServer"));
             Assert.Equal(1, ids.GetID("player", 5));
             Assert.Equal(6, ids.GetID("player", 5));
             Assert.Equal(11, ids.GetID("player"));
             Assert.Equal(1, ids.GetID("guild"));
             // second.db 没有 max_ids 表：回滚并返回 -1
-            Assert.Equal(-1, DbSessionFactory.GetIDCreater(DBCommon.GetProvider("Second")).GetID("player"));
+            Assert.Equal(-1, DbSessionFactory.GetIDCreator(DBCommon.GetProvider("Second")).GetID("player"));
         }
 
         [Fact]

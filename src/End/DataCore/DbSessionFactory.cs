@@ -449,7 +449,7 @@ namespace End.DataCore
         /// <summary>
         /// Returns a new MyID bound to the given provider on every call.
         /// </summary>
-        public static IIDCreator GetIDCreater(IDbProvider p)
+        public static IIDCreator GetIDCreator(IDbProvider p)
         {
             IIDCreator creator = new MyID();
             creator.Provider = p;

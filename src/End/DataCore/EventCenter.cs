@@ -28,12 +28,12 @@ namespace End.DataCore
         #region 提交事件
         public static event EventHandler COMMIT;
 
-        public static void ON_COMMIT(IDbBaseAction dbBace)
+        public static void ON_COMMIT(IDbBaseAction dbBase)
         {
             if (COMMIT != null)
             {
                 // Subscribers get the session as sender and null arguments.
-                COMMIT(dbBace, null);
+                COMMIT(dbBase, null);
             }
         }
 

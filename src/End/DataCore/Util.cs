@@ -119,22 +119,22 @@ namespace End.DataCore
 			return dtStart.Add(toNow);
 		}
 
-		public static DateTime ConvertToDatetime(double  minis)
+		public static DateTime ConvertToDatetime(double  millis)
 		{
 			DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 			// The value is taken as milliseconds, like the long overload.
-			long lTime = (long)(minis * TimeSpan.TicksPerMillisecond);
+			long lTime = (long)(millis * TimeSpan.TicksPerMillisecond);
 			TimeSpan toNow = new TimeSpan(lTime);
 			return startTime.Add(toNow).ToLocalTime();
 		}
 
 		//从毫秒转
         static DateTime _DefaultTime = new DateTime(1970, 1, 1);
-		public static DateTime ConvertToDatetime(long minis)
+		public static DateTime ConvertToDatetime(long millis)
 		{
 			// The epoch has unspecified kind, which ToLocalTime treats as UTC; 86400000 gives
 			// 1970-01-02 00:00 UTC, shown in local time.
-			return _DefaultTime.AddMilliseconds(minis).ToLocalTime();
+			return _DefaultTime.AddMilliseconds(millis).ToLocalTime();
 		}
 
 		public static string GetMd5(string str)
@@ -157,12 +157,12 @@ namespace End.DataCore
 			MatchCollection matchStr = reUniCode.Matches(unicodeString);
 			foreach (Match matchItem in matchStr)
 			{
-				outStr = outStr.Replace(matchItem.Value, ConverUnicodeStringToChar(matchItem.Value).ToString());
+				outStr = outStr.Replace(matchItem.Value, ConvertUnicodeStringToChar(matchItem.Value).ToString());
 			}
 			return outStr;
 		}
 
-		private static char ConverUnicodeStringToChar(string str)
+		private static char ConvertUnicodeStringToChar(string str)
 		{
 			return (char)int.Parse(str.Remove(0, 2), System.Globalization.NumberStyles.HexNumber);
 		}

@@ -279,10 +279,10 @@ namespace End.DataCore.Caches
             RegCacheContainer(new SqlMappingCache());
             #endregion
 
-            threadMoniter = new Thread(new ThreadStart(Moniter));
-            threadMoniter.IsBackground = true;
-            threadMoniter.Name = "缓存监控线程";
-            threadMoniter.Start();
+            threadMonitor = new Thread(new ThreadStart(MonitorCaches));
+            threadMonitor.IsBackground = true;
+            threadMonitor.Name = "缓存监控线程";
+            threadMonitor.Start();
         }
 
         public static Dictionary<string, ICache> cacheContainers = new Dictionary<string, ICache>();
@@ -324,8 +324,8 @@ namespace End.DataCore.Caches
         #region 缓存监控相关
 
         //缓存监控线程,遍历ICache的集合
-        private static Thread threadMoniter = null;
-        private static void Moniter()
+        private static Thread threadMonitor = null;
+        private static void MonitorCaches()
         {
             while (true)
             {

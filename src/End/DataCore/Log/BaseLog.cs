@@ -18,14 +18,14 @@ namespace End.DataCore.Log
             set { _logName = value; }
         }
 
-        private bool _shoeConsole = true;
+        private bool _showConsole = true;
         /// <summary>
         /// 是否在控制台输出
         /// </summary>
         public bool ShowConsole
         {
-            get { return _shoeConsole; }
-            set { _shoeConsole = value; }
+            get { return _showConsole; }
+            set { _showConsole = value; }
         }
         /// <summary>
         /// Defaults to 1 here; FileLog starts at 3, and LogManager overwrites either from the

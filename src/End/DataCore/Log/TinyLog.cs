@@ -22,14 +22,14 @@ namespace End.DataCore.Log
             get { return _logName; }
             set { _logName = value; }
         }
-        private bool _shoeConsole = true;
+        private bool _showConsole = true;
         /// <summary>
         /// 是否在控制台输出
         /// </summary>
         public bool ShowConsole
         {
-            get { return _shoeConsole; }
-            set { _shoeConsole = value; }
+            get { return _showConsole; }
+            set { _showConsole = value; }
         }
 
         
