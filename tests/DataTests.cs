@@ -111,7 +111,7 @@ namespace Tests
             {
                 using (IDbAction own = DbSessionFactory.CreateDbSession("MainServer"))
                 {
-                    own.BaseAction.BeginTransition();
+                    own.BaseAction.BeginTransaction();
                     own.ExecuteNonQuery("delete from player");
                     own.BaseAction.RollBack();
                 }

@@ -368,7 +368,7 @@ namespace End.DataCore
             {
                 try
                 {
-                    item.Value.BaseAction.BeginTransition();
+                    item.Value.BaseAction.BeginTransaction();
                 }
                 catch (Exception ex)
                 {

@@ -15,10 +15,10 @@ namespace End.DataCore
         }
         void Open();
         void Close();
-        void BeginTransition();
+        void BeginTransaction();
         void Commit();
         void RollBack();
-        IDbTransaction GetTransition();
+        IDbTransaction GetTransaction();
         IDbConnection GetConnection();
         IDbCommand GetCommand();
         IDbDataParameter CreateParameter();

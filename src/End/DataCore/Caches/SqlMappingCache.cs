@@ -6,11 +6,11 @@ namespace End.DataCore.Caches
     class SqlMappingCache : AbsCache, ICache
     {
         public SqlMappingCache()
-            : base(Cache_InsertSqls)
+            : base(Cache_Items)
         {
             CacheName = "SqlMappingCache";
             CacheTime = 1800;
         }
-        protected static Hashtable Cache_InsertSqls = new Hashtable();
+        protected static Hashtable Cache_Items = new Hashtable();
     }
 }

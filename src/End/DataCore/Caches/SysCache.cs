@@ -5,12 +5,12 @@ namespace End.DataCore.Caches
 {
     class SysCache: AbsCache,ICache
     {
-        public SysCache():  base(Cache_InsertSqls)
+        public SysCache():  base(Cache_Items)
         {
             CacheName="SysCache";
             CfgType = 1;
             
         }
-        protected static Hashtable Cache_InsertSqls = new Hashtable();
+        protected static Hashtable Cache_Items = new Hashtable();
     }
 }

@@ -2,7 +2,7 @@
  * Holds one connection, one cached command and at most one transaction for a unit of work,
  * creating the connection lazily from the provider's factory and connection string. GetCommand and
  * GetConnection open the connection on demand, and GetCommand attaches the current transaction, so
- * statements run after BeginTransition join it and those after it ends run alone. Commit and RollBack end the transaction, raise
+ * statements run after BeginTransaction join it and those after it ends run alone. Commit and RollBack end the transaction, raise
  * their event and close the connection, which the next use reopens.
  */
 using System;
@@ -75,7 +75,7 @@ namespace End.DataCore.Implements
         /// 开始一个新的事务
         /// 
         /// </summary>
-        public void BeginTransition()
+        public void BeginTransaction()
         {
             // Open runs first so BeginTransaction always has an open connection; the begin event
             // fires with null EventArgs.
@@ -127,7 +127,7 @@ namespace End.DataCore.Implements
         /// 获得事物对象
         /// </summary>
         /// <returns></returns>
-        public IDbTransaction GetTransition()
+        public IDbTransaction GetTransaction()
         {
             return _transaction;
         }
@@ -155,7 +155,7 @@ namespace End.DataCore.Implements
             {
                 // One command is created for the connection and reused for every statement. The
                 // transaction is set again on each call so that commands issued after
-                // BeginTransition join it, and those after Commit or RollBack run without it.
+                // BeginTransaction join it, and those after Commit or RollBack run without it.
                 _command = _connection.CreateCommand();
             }
             //向命令中附属当前事物，事物结束后为空

@@ -44,7 +44,7 @@ namespace End.DataCore.Implements
             int i = 1;
             try
             {
-                action.BaseAction.BeginTransition();
+                action.BaseAction.BeginTransaction();
                 int res = action.ExecuteNonQuery("update max_ids set max_id=max_id+" + count.ToString() + " where table_name='" + safeTableName + "'");
                 // An affected count of 0 means no counter row exists yet for this table.
                 if (res == 0)

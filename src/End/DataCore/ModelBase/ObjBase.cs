@@ -402,20 +402,20 @@ namespace End.DataCore.ModelBase
         /// <summary>
         /// 把自己修改过的属性值拷贝到目标中已有的同名属性
         /// </summary>
-        /// <param name="dist"></param>
+        /// <param name="dest"></param>
         /// <returns>目标；目标为空时返回自己的副本</returns>
-        public ObjBase CopyTo(ObjBase dist)
+        public ObjBase CopyTo(ObjBase dest)
         {
-            if (dist == null)
+            if (dest == null)
             {
-                dist = this.Clone() as ObjBase;
+                dest = this.Clone() as ObjBase;
             }
             else
             {
                 // Walks the target's columns, so names that exist only on this object are ignored.
                 // Only columns marked modified here, matched by case-sensitive name, overwrite the
                 // target's value.
-                foreach (Column c in dist.Columns.Values)
+                foreach (Column c in dest.Columns.Values)
                 {
                     if (Columns.ContainsKey(c.Name) && Columns[c.Name].IsModified)
                     {
@@ -423,7 +423,7 @@ namespace End.DataCore.ModelBase
                     }
                 }
             }
-            return dist;
+            return dest;
             
         }
 
