@@ -346,8 +346,8 @@ namespace End.DataCore
                 // Loads only the named sheet. The name is both the SELECT target and the DataSet
                 // table name, so it must be in the provider's form, such as Sheet1$, or the query
                 // throws.
-                DataSet myDataSet12 = GetExcelToDataSet(FileFullPath, no_HDR, SheetName);
-                DataTable sheet = myDataSet12.Tables[SheetName];
+                DataSet myDataSet = GetExcelToDataSet(FileFullPath, no_HDR, SheetName);
+                DataTable sheet = myDataSet.Tables[SheetName];
                 return sheet;
             }
             catch (Exception e)
@@ -397,8 +397,8 @@ namespace End.DataCore
 
 
                     //取得objConn 指向的Excel 文件中所有的表
-                    string[] EXceSheetNames = GetExcelSheetNames(FileFullPath);
-                    foreach (string sheetname in EXceSheetNames)
+                    string[] sheetNames = GetExcelSheetNames(FileFullPath);
+                    foreach (string sheetname in sheetNames)
                     {
                         //若SQLStr 有誤(如Excel 中無此Sheet)的話，則會拋出例外情形
                         OleDbDataAdapter myCommand = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", sheetname), objConn);

@@ -41,7 +41,7 @@ namespace End.DataCore.Implements
             }
             // Single quotes are doubled because the table name is concatenated into the SQL text.
             string safeTableName = tableName == null ? null : tableName.Replace("'", "''");
-            int i = 1;
+            int firstId = 1;
             try
             {
                 action.BaseAction.BeginTransaction();
@@ -54,8 +54,8 @@ namespace End.DataCore.Implements
                 else
                 {
                     // The cast requires the provider to return max_id as Int32.
-                    i = (int)action.ExecuteScalar("SELECT max_id from max_ids where table_name='" + safeTableName + "'");
-                    i = i - count+1;
+                    firstId = (int)action.ExecuteScalar("SELECT max_id from max_ids where table_name='" + safeTableName + "'");
+                    firstId = firstId - count+1;
                 }
                 action.BaseAction.Commit();
             }
@@ -72,7 +72,7 @@ namespace End.DataCore.Implements
                     action.BaseAction.Close();
                 }
             }
-            return i;
+            return firstId;
         }
     }
 }

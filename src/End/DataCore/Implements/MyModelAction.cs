@@ -180,7 +180,7 @@ namespace End.DataCore.Implements
             {
                 return 1;
             }
-            Int32 rrn = 0;
+            Int32 rows = 0;
             if (obj.Keys.Count == 0 || !obj.IsModified)
             {
                 return 0;
@@ -194,7 +194,7 @@ namespace End.DataCore.Implements
             StringBuilder where = new StringBuilder(" where 1=1 ");
 
             MyAction.BaseAction.GetCommand().Parameters.Clear();
-            Boolean flag = false;
+            Boolean hasSetColumn = false;
             IDataParameter p = null;
             foreach (Column item in obj.Columns.Values)
             {
@@ -220,10 +220,10 @@ namespace End.DataCore.Implements
                         sbSql.Append(item.Value.ToString());
                     }
                     sbSql.Append(",");
-                    flag = true;
+                    hasSetColumn = true;
                 }
             }
-            if (!flag)
+            if (!hasSetColumn)
             {
                 return 0;
             }
@@ -286,13 +286,13 @@ namespace End.DataCore.Implements
             ShowSql(sbSql.ToString().TrimEnd(',') + where);
 
             MyAction.BaseAction.GetCommand().CommandText = sbSql.ToString().TrimEnd(',') + where;
-                rrn = MyAction.BaseAction.GetCommand().ExecuteNonQuery();
-                if (rrn > 0)
+                rows = MyAction.BaseAction.GetCommand().ExecuteNonQuery();
+                if (rows > 0)
                 {
                     obj.InitData();
                 }
             EventCenter.ON_MODIFY_MODEL(ModifyType.Update, obj);
-            return rrn;
+            return rows;
         }
 
         public virtual Int32 Delete(ObjBase obj)
@@ -634,19 +634,19 @@ namespace End.DataCore.Implements
             string pageSql = SqlUtil.GetPageSql(pageInfo, sqlMapper, _myAction.BaseAction.DbProvider.DbTypeString);
 
             int total = 0;
-            IDataReader _idr0 = MyAction.ExecuteReader(pageCountSql, pams);
-            if (_idr0.Read())
+            IDataReader countReader = MyAction.ExecuteReader(pageCountSql, pams);
+            if (countReader.Read())
             {
-                total = _idr0.GetInt32(0);
+                total = countReader.GetInt32(0);
             }
-            _idr0.Close();
+            countReader.Close();
             line.TotalCount = total;
             line.CurrentPage = pageIndex;
             line.PageCount = (int)Math.Ceiling((decimal)(line.TotalCount) / (decimal)pageSize);
-            IDataReader _idr = MyAction.ExecuteReader(pageSql, pams);
-            List<T> list = DBCommon.ConvertObjFromReader<T>(_idr);
+            IDataReader dr = MyAction.ExecuteReader(pageSql, pams);
+            List<T> list = DBCommon.ConvertObjFromReader<T>(dr);
             line.ResultList = list;
-            _idr.Close();
+            dr.Close();
             return line;
         }
 

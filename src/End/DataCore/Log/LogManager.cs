@@ -14,7 +14,7 @@ namespace End.DataCore.Log
     {
        
         
-        private static object obj=new Object();
+        private static object locker=new Object();
         private static ILog log;
         public static int MyLogLevel=3;
 
@@ -45,7 +45,7 @@ namespace End.DataCore.Log
             {
                 return log;
             }
-            lock (obj)
+            lock (locker)
             {
                     if (log == null) {
                         ILog newLog;
