@@ -14,7 +14,7 @@ namespace End.DataCore.Log
     {
        
         
-        private static object obj=new Object();
+        private static object locker=new Object();
         private static ILog log;
         public static int MyLogLevel=3;
 
@@ -25,8 +25,7 @@ namespace End.DataCore.Log
         /// </summary>
         internal static string GetLogPath()
         {
-            string path = "";
-            path = Util.GetAppSettingValueByKey("LogPath");
+            string path = Util.GetAppSettingValueByKey("LogPath");
             if (!System.IO.Directory.Exists(path) && !(System.IO.Path.IsPathRooted(path) && System.IO.Path.GetPathRoot(path).Length > 1))
             {
                 path = Util.GetCurrentDirectory() + path;
@@ -46,7 +45,7 @@ namespace End.DataCore.Log
             {
                 return log;
             }
-            lock (obj)
+            lock (locker)
             {
                     if (log == null) {
                         ILog newLog;
