@@ -81,16 +81,14 @@ namespace End.HttpHelper
             MatchCollection mc = reUniCode.Matches(unicodeString);
             foreach (Match m in mc)
             {
-                result = result.Replace(m.Value, ConverUnicodeStringToChar(m.Value).ToString());
+                result = result.Replace(m.Value, ConvertUnicodeStringToChar(m.Value).ToString());
             }
             return result;
         }
-        private static char ConverUnicodeStringToChar(string str)
+        private static char ConvertUnicodeStringToChar(string str)
         {
-            char r = '\0';
             // Removes the leading two characters and parses the remaining four as hex.
-            r = (char)int.Parse(str.Remove(0, 2), NumberStyles.HexNumber);
-            return r;
+            return (char)int.Parse(str.Remove(0, 2), NumberStyles.HexNumber);
         }
         /// <summary>
         /// 根据Cookie的名称获取对应的值
