@@ -355,19 +355,19 @@ namespace End.HttpHelper
             fileFormdataTemplate += "Content-Type: octet-stream\r\n\r\n";
 
             byte[] formdataBytes = encoding.GetBytes(fileFormdataTemplate);
-            byte[] fromBytes = encoding.GetBytes(keysData);
+            byte[] formBytes = encoding.GetBytes(keysData);
             byte[] fileBytes = ms.ToArray();
             // The closing delimiter: a CRLF ends the file bytes, then comes the boundary with a
             // trailing "--".
             byte[] boundaryBytes = encoding.GetBytes("\r\n--" + boundary + "--\r\n");
 
             // Content-Length must equal the exact sum of the four arrays written below.
-            _request.ContentLength = formdataBytes.Length + fromBytes.Length + fileBytes.Length + boundaryBytes.Length;
+            _request.ContentLength = formdataBytes.Length + formBytes.Length + fileBytes.Length + boundaryBytes.Length;
 
             Stream requeststream = _request.GetRequestStream();
             // Order on the wire: the ordinary fields first, then the file part header, the file
             // bytes and the closing boundary.
-            requeststream.Write(fromBytes, 0, fromBytes.Length);
+            requeststream.Write(formBytes, 0, formBytes.Length);
             requeststream.Write(formdataBytes, 0, formdataBytes.Length);
             requeststream.Write(fileBytes, 0, fileBytes.Length);
             requeststream.Write(boundaryBytes, 0, boundaryBytes.Length);
