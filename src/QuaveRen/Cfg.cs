@@ -41,7 +41,7 @@ namespace QuaveRen
             {
                 return;
             }
-            string path = Util.GetCurrentDirectory() + "\\" + Sys.RoleID.ToString() + "_bak.cfg";
+            string path = Util.GetCurrentDirectory() + "\\" + Sys.RoleID + "_bak.cfg";
             if (File.Exists(path))
             {
                 File.Delete(path);
@@ -56,7 +56,7 @@ namespace QuaveRen
         /// </summary>
         private static void Init()
         {
-            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID.ToString() + ".cfg";
+            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID + ".cfg";
             if (!File.Exists(fileName))
             {
                 StringBuilder builder = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
@@ -74,15 +74,15 @@ namespace QuaveRen
             }
             if (!File.Exists(comFileName))
             {
-                StringBuilder builder2 = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-                builder2.Append("<setting></setting>");
-                using (FileStream stream2 = new FileStream(comFileName, FileMode.OpenOrCreate))
+                StringBuilder builder = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
+                builder.Append("<setting></setting>");
+                using (FileStream stream = new FileStream(comFileName, FileMode.OpenOrCreate))
                 {
-                    StreamWriter writer2 = new StreamWriter(stream2);
-                    writer2.Write(builder2.ToString());
-                    writer2.Flush();
-                    writer2.Close();
-                    stream2.Close();
+                    StreamWriter writer = new StreamWriter(stream);
+                    writer.Write(builder.ToString());
+                    writer.Flush();
+                    writer.Close();
+                    stream.Close();
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace QuaveRen
         /// </summary>
         static Cfg()
         {
-            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID.ToString() + ".cfg";
+            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID + ".cfg";
             comFileName = Util.GetCurrentDirectory() + "\\cfg.end";
             locker = new object();
             Init();
@@ -109,29 +109,29 @@ namespace QuaveRen
         /// </summary>
         public static void OnError()
         {
-            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID.ToString() + ".cfg";
+            fileName = Util.GetCurrentDirectory() + "\\" + Sys.RoleID + ".cfg";
             if (File.Exists(fileName))
             {
                 File.Delete(fileName);
             }
-            string path = Util.GetCurrentDirectory() + "\\" + Sys.RoleID.ToString() + "_bak.cfg";
+            string path = Util.GetCurrentDirectory() + "\\" + Sys.RoleID + "_bak.cfg";
             if (File.Exists(path))
             {
-                string str2 = "";
-                // If the read throws, str2 stays "", which fails the "<" test below, so an
+                string firstLine = "";
+                // If the read throws, firstLine stays "", which fails the "<" test below, so an
                 // unreadable backup is deleted rather than restored.
                 try
                 {
                     using (StreamReader reader = new StreamReader(path))
                     {
-                        str2 = reader.ReadLine();
+                        firstLine = reader.ReadLine();
                     }
                 }
                 catch (Exception exception)
                 {
                     Console.WriteLine(exception.Message);
                 }
-                if (str2 == null || !str2.StartsWith("<"))
+                if (firstLine == null || !firstLine.StartsWith("<"))
                 {
                     File.Delete(path);
                     LogManager.GetLogger().Info("备份配置文件损坏,已删除！");
@@ -163,8 +163,8 @@ namespace QuaveRen
                     document.XmlResolver = null;
                     document.Load(fileName);
                     XmlNode node = document.SelectSingleNode("/setting");
-                    XmlNode node2 = document.SelectSingleNode("/setting/" + key);
-                    if (node2 == null)
+                    XmlNode keyNode = document.SelectSingleNode("/setting/" + key);
+                    if (keyNode == null)
                     {
                         XmlElement element = document.CreateElement(key);
                         element.InnerText = value;
@@ -172,7 +172,7 @@ namespace QuaveRen
                     }
                     else
                     {
-                        node2.InnerText = value;
+                        keyNode.InnerText = value;
                     }
                     document.Save(fileName);
                 }
@@ -198,8 +198,8 @@ namespace QuaveRen
                 document.XmlResolver = null;
                 document.Load(comFileName);
                 XmlNode node = document.SelectSingleNode("/setting");
-                XmlNode node2 = document.SelectSingleNode("/setting/" + key);
-                if (node2 == null)
+                XmlNode keyNode = document.SelectSingleNode("/setting/" + key);
+                if (keyNode == null)
                 {
                     XmlElement element = document.CreateElement(key);
                     element.InnerText = value;
@@ -207,7 +207,7 @@ namespace QuaveRen
                 }
                 else
                 {
-                    node2.InnerText = value;
+                    keyNode.InnerText = value;
                 }
                 document.Save(comFileName);
             }
@@ -292,23 +292,22 @@ namespace QuaveRen
         /// </summary>
         public static bool CheckTodayExec(string key)
         {
-            DateTime now;
-            string text1 = GetCfg(key);
-            now = System.DateTime.Now;
-            DateTime t = now.AddDays(-1.0);
-            int b = 0;
-            if (!string.IsNullOrEmpty(text1))
+            string value = GetCfg(key);
+            DateTime now = DateTime.Now;
+            DateTime time = now.AddDays(-1.0);
+            int count = 0;
+            if (!string.IsNullOrEmpty(value))
             {
-                t = Convert.ToDateTime(text1.Split(new char[] { '_' })[0]);
-                b = Convert.ToInt32(text1.Split(new char[] { '_' })[1]);
+                time = Convert.ToDateTime(value.Split(new char[] { '_' })[0]);
+                count = Convert.ToInt32(value.Split(new char[] { '_' })[1]);
                 // Only the Date parts are compared, so the time of day in the stored timestamp
                 // never matters.
-                if (t.Date != DateTime.Now.Date)
+                if (time.Date != DateTime.Now.Date)
                 {
-                    b = 0;
+                    count = 0;
                 }
             }
-            return (b == 0);
+            return (count == 0);
         }
 
         /// <summary>
@@ -327,20 +326,20 @@ namespace QuaveRen
         /// </summary>
         public static int GetTodayCount(string key)
         {
-            string str = GetCfg(key);
+            string value = GetCfg(key);
             DateTime now = DateTime.Now;
-            DateTime time2 = now.AddDays(-1.0);
-            int num = 0;
-            if (!string.IsNullOrEmpty(str))
+            DateTime time = now.AddDays(-1.0);
+            int count = 0;
+            if (!string.IsNullOrEmpty(value))
             {
-                time2 = Convert.ToDateTime(str.Split(new char[] { '_' })[0]);
-                num = Convert.ToInt32(str.Split(new char[] { '_' })[1]);
-                if (time2.Date != DateTime.Now.Date)
+                time = Convert.ToDateTime(value.Split(new char[] { '_' })[0]);
+                count = Convert.ToInt32(value.Split(new char[] { '_' })[1]);
+                if (time.Date != DateTime.Now.Date)
                 {
-                    num = 0;
+                    count = 0;
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>

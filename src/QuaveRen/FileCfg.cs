@@ -22,7 +22,7 @@ namespace QuaveRen
         /// Field initializers run before the constructor body, so Sys.RoleID is read here even
         /// though the constructor then replaces this path with one built from the given id.
         /// </summary>
-        public string fileName = (Util.GetCurrentDirectory() + @"\" + Sys.RoleID.ToString() + ".cfg");
+        public string fileName = (Util.GetCurrentDirectory() + @"\" + Sys.RoleID + ".cfg");
         /// <summary>
         /// Static, so SetCfg and GetCfg calls on all instances serialize on this one object; it is
         /// separate from the lock in Cfg.
@@ -86,15 +86,15 @@ namespace QuaveRen
             }
             if (!File.Exists(this.comFileName))
             {
-                StringBuilder builder2 = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-                builder2.Append("<setting></setting>");
-                using (FileStream stream2 = new FileStream(this.comFileName, FileMode.OpenOrCreate))
+                StringBuilder builder = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
+                builder.Append("<setting></setting>");
+                using (FileStream stream = new FileStream(this.comFileName, FileMode.OpenOrCreate))
                 {
-                    StreamWriter writer2 = new StreamWriter(stream2);
-                    writer2.Write(builder2.ToString());
-                    writer2.Flush();
-                    writer2.Close();
-                    stream2.Close();
+                    StreamWriter writer = new StreamWriter(stream);
+                    writer.Write(builder.ToString());
+                    writer.Flush();
+                    writer.Close();
+                    stream.Close();
                 }
             }
         }
@@ -113,21 +113,21 @@ namespace QuaveRen
             string path = Util.GetCurrentDirectory() + @"\" + this.userID + "_bak.cfg";
             if (File.Exists(path))
             {
-                string str2 = "";
-                // A failed read leaves str2 as "", which fails the "<" test, so an unreadable
+                string firstLine = "";
+                // A failed read leaves firstLine as "", which fails the "<" test, so an unreadable
                 // backup is deleted.
                 try
                 {
                     using (StreamReader reader = new StreamReader(path))
                     {
-                        str2 = reader.ReadLine();
+                        firstLine = reader.ReadLine();
                     }
                 }
                 catch (Exception exception)
                 {
                     Console.WriteLine(exception.Message);
                 }
-                if (str2 == null || !str2.StartsWith("<"))
+                if (firstLine == null || !firstLine.StartsWith("<"))
                 {
                     File.Delete(path);
                     LogManager.GetLogger().Info("备份配置文件损坏,已删除！");
@@ -157,8 +157,8 @@ namespace QuaveRen
                     document.XmlResolver = null;
                     document.Load(this.fileName);
                     XmlNode node = document.SelectSingleNode("/setting");
-                    XmlNode node2 = document.SelectSingleNode("/setting/" + key);
-                    if (node2 == null)
+                    XmlNode keyNode = document.SelectSingleNode("/setting/" + key);
+                    if (keyNode == null)
                     {
                         XmlElement element = document.CreateElement(key);
                         element.InnerText = value;
@@ -166,7 +166,7 @@ namespace QuaveRen
                     }
                     else
                     {
-                        node2.InnerText = value;
+                        keyNode.InnerText = value;
                     }
                     document.Save(this.fileName);
                 }
@@ -191,8 +191,8 @@ namespace QuaveRen
                 document.XmlResolver = null;
                 document.Load(this.comFileName);
                 XmlNode node = document.SelectSingleNode("/setting");
-                XmlNode node2 = document.SelectSingleNode("/setting/" + key);
-                if (node2 == null)
+                XmlNode keyNode = document.SelectSingleNode("/setting/" + key);
+                if (keyNode == null)
                 {
                     XmlElement element = document.CreateElement(key);
                     element.InnerText = value;
@@ -200,7 +200,7 @@ namespace QuaveRen
                 }
                 else
                 {
-                    node2.InnerText = value;
+                    keyNode.InnerText = value;
                 }
                 document.Save(this.comFileName);
             }
@@ -280,21 +280,20 @@ namespace QuaveRen
         /// </summary>
         public bool CheckTodayExec(string key)
         {
-            DateTime now;
-            string text1 = this.GetCfg(key);
-            now = System.DateTime.Now;
-            DateTime t = now.AddDays(-1.0);
-            int b = 0;
-            if (!string.IsNullOrEmpty(text1))
+            string value = this.GetCfg(key);
+            DateTime now = DateTime.Now;
+            DateTime time = now.AddDays(-1.0);
+            int count = 0;
+            if (!string.IsNullOrEmpty(value))
             {
-                t = Convert.ToDateTime(text1.Split(new char[] { '_' })[0]);
-                b = Convert.ToInt32(text1.Split(new char[] { '_' })[1]);
-                if (t.Date != DateTime.Now.Date)
+                time = Convert.ToDateTime(value.Split(new char[] { '_' })[0]);
+                count = Convert.ToInt32(value.Split(new char[] { '_' })[1]);
+                if (time.Date != DateTime.Now.Date)
                 {
-                    b = 0;
+                    count = 0;
                 }
             }
-            return (b == 0);
+            return (count == 0);
         }
 
         /// <summary>
@@ -311,20 +310,20 @@ namespace QuaveRen
         /// </summary>
         public int GetTodayCount(string key)
         {
-            string str = this.GetCfg(key);
+            string value = this.GetCfg(key);
             DateTime now = DateTime.Now;
-            DateTime time2 = now.AddDays(-1.0);
-            int num = 0;
-            if (!string.IsNullOrEmpty(str))
+            DateTime time = now.AddDays(-1.0);
+            int count = 0;
+            if (!string.IsNullOrEmpty(value))
             {
-                time2 = Convert.ToDateTime(str.Split(new char[] { '_' })[0]);
-                num = Convert.ToInt32(str.Split(new char[] { '_' })[1]);
-                if (time2.Date != DateTime.Now.Date)
+                time = Convert.ToDateTime(value.Split(new char[] { '_' })[0]);
+                count = Convert.ToInt32(value.Split(new char[] { '_' })[1]);
+                if (time.Date != DateTime.Now.Date)
                 {
-                    num = 0;
+                    count = 0;
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>
