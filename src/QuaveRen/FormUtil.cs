@@ -19,16 +19,16 @@ namespace QuaveRen
         /// Sets the check state on the UI thread; the argument order in the Invoke array must match
         /// the DChecked signature.
         /// </summary>
-        public void DoChecked(CheckBox cb, bool c)
+        public void DoChecked(CheckBox cb, bool check)
         {
             if (cb.InvokeRequired)
             {
                 DChecked method = new DChecked(this.DoChecked);
-                cb.Invoke(method, new object[] { cb, c });
+                cb.Invoke(method, new object[] { cb, check });
             }
             else
             {
-                cb.Checked = c;
+                cb.Checked = check;
             }
         }
 
@@ -62,41 +62,41 @@ namespace QuaveRen
                     if (!update)
                     {
                         lv.Items.Clear();
-                        foreach (string[] strArray in rows)
+                        foreach (string[] row in rows)
                         {
-                            ListViewItem item = new ListViewItem(strArray);
+                            ListViewItem item = new ListViewItem(row);
                             lv.Items.Add(item);
                         }
                     }
                     else
                     {
-                        foreach (string[] strArray2 in rows)
+                        foreach (string[] row in rows)
                         {
-                            bool flag = false;
+                            bool found = false;
                             for (int i = 0; i < lv.Items.Count; i++)
                             {
                                 // The inner loop does not stop at the first match, so every item
                                 // sharing the key is updated.
-                                if (strArray2[0] == lv.Items[i].SubItems[0].Text)
+                                if (row[0] == lv.Items[i].SubItems[0].Text)
                                 {
-                                    flag = true;
-                                    for (int j = 1; j < strArray2.Length; j++)
+                                    found = true;
+                                    for (int j = 1; j < row.Length; j++)
                                     {
                                         if (j < lv.Items[i].SubItems.Count)
                                         {
-                                            lv.Items[i].SubItems[j].Text = strArray2[j];
+                                            lv.Items[i].SubItems[j].Text = row[j];
                                         }
                                         else
                                         {
-                                            lv.Items[i].SubItems.Add(strArray2[j]);
+                                            lv.Items[i].SubItems.Add(row[j]);
                                         }
                                     }
                                 }
                             }
-                            if (!flag)
+                            if (!found)
                             {
-                                ListViewItem item2 = new ListViewItem(strArray2);
-                                lv.Items.Add(item2);
+                                ListViewItem item = new ListViewItem(row);
+                                lv.Items.Add(item);
                             }
                         }
                     }
@@ -125,7 +125,6 @@ namespace QuaveRen
                 }
                 else
                 {
-                    bool flag = true;
                     for (int i = 0; i < lv.Items.Count; i++)
                     {
                         if (lv.Items[i].SubItems[0].Text == columns[0])
@@ -136,14 +135,11 @@ namespace QuaveRen
                             return;
                         }
                     }
-                    if (flag)
-                    {
-                        lv.BeginUpdate();
-                        columns[1] = (lv.Items.Count + 1).ToString();
-                        ListViewItem item2 = new ListViewItem(columns);
-                        lv.Items.Add(item2);
-                        lv.EndUpdate();
-                    }
+                    lv.BeginUpdate();
+                    columns[1] = (lv.Items.Count + 1).ToString();
+                    ListViewItem newItem = new ListViewItem(columns);
+                    lv.Items.Add(newItem);
+                    lv.EndUpdate();
                 }
             }
             catch
@@ -169,16 +165,16 @@ namespace QuaveRen
                 else
                 {
                     lv.BeginUpdate();
-                    bool flag = false;
+                    bool removed = false;
                     for (int i = lv.Items.Count - 1; i >= 0; i--)
                     {
                         if (lv.Items[i].SubItems[index].Text.ToLower() == key.ToLower())
                         {
                             lv.Items.Remove(lv.Items[i]);
-                            flag = true;
+                            removed = true;
                         }
                     }
-                    if (flag)
+                    if (removed)
                     {
                         for (int j = 0; j < lv.Items.Count; j++)
                         {
@@ -271,18 +267,18 @@ namespace QuaveRen
             }
         }
 
-        public void SetCmIndex(ComboBox cb, int q)
+        public void SetCmIndex(ComboBox cb, int index)
         {
             if (cb.InvokeRequired)
             {
                 DSetCmIndex method = new DSetCmIndex(this.SetCmIndex);
-                cb.Invoke(method, new object[] { cb, q });
+                cb.Invoke(method, new object[] { cb, index });
             }
             else
             {
                 // An index of -1 clears the selection; any other index outside the item range
                 // throws.
-                cb.SelectedIndex = q;
+                cb.SelectedIndex = index;
             }
         }
 
@@ -378,7 +374,7 @@ namespace QuaveRen
 
         private delegate void DCheckRb(RadioButton rb, bool check);
 
-        private delegate void DChecked(CheckBox cb, bool c);
+        private delegate void DChecked(CheckBox cb, bool check);
 
         private delegate void DClearCombo(ComboBox cb);
 
@@ -390,7 +386,7 @@ namespace QuaveRen
 
         private delegate void DSetButton(Button btn, bool enabled);
 
-        private delegate void DSetCmIndex(ComboBox cb, int q);
+        private delegate void DSetCmIndex(ComboBox cb, int index);
 
         private delegate void DSetCmValue(ComboBox cb, string value);
 
