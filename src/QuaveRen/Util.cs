@@ -9,7 +9,7 @@ namespace QuaveRen
         /// </summary>
         public static long GetTimeStamp()
         {
-            return (DateTime.UtcNow.Ticks - 621355968000000000L) / 10000;
+            return (DateTime.UtcNow.Ticks - 621355968000000000L) / TimeSpan.TicksPerMillisecond;
         }
 
         public static string GetCurrentDirectory()
