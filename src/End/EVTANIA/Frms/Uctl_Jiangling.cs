@@ -164,8 +164,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.TabIndex = 1;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "将领列表";
-            ColumnHeader[] headerArray1 = new ColumnHeader[] { this.idserver, this.name, this.level, this.qty, this.columnHeader2, this.columnHeader3, this.columnHeader4 };
-            this.lv_building.Columns.AddRange(headerArray1);
+            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.idserver, this.name, this.level, this.qty, this.columnHeader2, this.columnHeader3, this.columnHeader4 });
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
@@ -224,15 +223,11 @@ namespace End.EVTANIA.Frms
             this.cb_mb.CheckedChanged += new EventHandler(this.cb_dangtiao_CheckedChanged);
             this.nm_keepmubing.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.nm_keepmubing.Location = new Point(0x139, 0xb8);
-            int[] bits = new int[4];
-            bits[0] = 0xf4240;
-            this.nm_keepmubing.Maximum = new decimal(bits);
+            this.nm_keepmubing.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.nm_keepmubing.Name = "nm_keepmubing";
             this.nm_keepmubing.Size = new Size(0x3e, 0x15);
             this.nm_keepmubing.TabIndex = 3;
-            int[] numArray2 = new int[4];
-            numArray2[0] = 0x3e8;
-            this.nm_keepmubing.Value = new decimal(numArray2);
+            this.nm_keepmubing.Value = new decimal(new int[] { 1000, 0, 0, 0 });
             this.nm_keepmubing.ValueChanged += new EventHandler(this.cb_dangtiao_CheckedChanged);
             this.cb_gz.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.cb_gz.AutoSize = true;
@@ -313,8 +308,7 @@ namespace End.EVTANIA.Frms
             List<string[]> subItemsList = new List<string[]>();
             foreach (JiangLingInfo info in currentJLInfoList)
             {
-                string str = null;
-                str = info.isRunning ? "移动中" : info.GetCityStatus();
+                string str = info.isRunning ? "移动中" : info.GetCityStatus();
                 if (info.status != 0)
                 {
                     str = "";

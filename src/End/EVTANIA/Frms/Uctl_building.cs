@@ -148,8 +148,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "建筑列表";
-            ColumnHeader[] headerArray1 = new ColumnHeader[] { this.id, this.name, this.columnHeader1 };
-            this.lv_building.Columns.AddRange(headerArray1);
+            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.id, this.name, this.columnHeader1 });
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;

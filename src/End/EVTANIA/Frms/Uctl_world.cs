@@ -74,8 +74,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.TabIndex = 2;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "城市列表";
-            ColumnHeader[] headerArray1 = new ColumnHeader[] { this.id, this.name, this.country, this.status };
-            this.lv_building.Columns.AddRange(headerArray1);
+            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.id, this.name, this.country, this.status });
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
