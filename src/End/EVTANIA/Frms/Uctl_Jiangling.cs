@@ -48,7 +48,7 @@ namespace End.EVTANIA.Frms
         private ColumnHeader level;
         private ColumnHeader name;
         private NumericUpDown nm_keepmubing;
-        private ColumnHeader qty;
+        private ColumnHeader quality;
 
         public Uctl_Jiangling()
         {
@@ -140,7 +140,7 @@ namespace End.EVTANIA.Frms
             this.idserver = new ColumnHeader();
             this.name = new ColumnHeader();
             this.level = new ColumnHeader();
-            this.qty = new ColumnHeader();
+            this.quality = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();
             this.columnHeader3 = new ColumnHeader();
             this.columnHeader4 = new ColumnHeader();
@@ -164,7 +164,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.TabIndex = 1;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "将领列表";
-            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.idserver, this.name, this.level, this.qty, this.columnHeader2, this.columnHeader3, this.columnHeader4 });
+            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.idserver, this.name, this.level, this.quality, this.columnHeader2, this.columnHeader3, this.columnHeader4 });
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
@@ -179,7 +179,7 @@ namespace End.EVTANIA.Frms
             this.name.Width = 100;
             this.level.Text = "等级";
             this.level.Width = 50;
-            this.qty.Text = "质量";
+            this.quality.Text = "质量";
             this.columnHeader2.Text = "兵力";
             this.columnHeader2.Width = 140;
             this.columnHeader3.Text = "当前城市";
@@ -308,17 +308,17 @@ namespace End.EVTANIA.Frms
             List<string[]> subItemsList = new List<string[]>();
             foreach (JiangLingInfo info in currentJLInfoList)
             {
-                string str = info.isRunning ? "移动中" : info.GetCityStatus();
+                string status = info.isRunning ? "移动中" : info.GetCityStatus();
                 if (info.status != 0)
                 {
-                    str = "";
+                    status = "";
                 }
                 string name = info.name;
                 if (info.status == 0)
                 {
                     name = name + "(上阵)";
                 }
-                string[] item = new string[] { info.idServer.ToString(), name, info.level.ToString(), info.GetQualityName(), info.bingLi + "-" + info.totalBingLiNow + "-" + info.totalBingLiMax, info.GetCityName(), str };
+                string[] item = new string[] { info.idServer.ToString(), name, info.level.ToString(), info.GetQualityName(), info.bingLi + "-" + info.totalBingLiNow + "-" + info.totalBingLiMax, info.GetCityName(), status };
                 subItemsList.Add(item);
             }
             this.util.UpdateLv(this.lv_building, subItemsList, true);
