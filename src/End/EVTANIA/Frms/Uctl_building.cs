@@ -144,7 +144,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.ForeColor = Color.Maroon;
             this.groupBox1.Location = new Point(3, 3);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x119, 0x149);
+            this.groupBox1.Size = new Size(281, 329);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "建筑列表";
@@ -152,9 +152,9 @@ namespace End.EVTANIA.Frms
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
-            this.lv_building.Location = new Point(3, 0x11);
+            this.lv_building.Location = new Point(3, 17);
             this.lv_building.Name = "lv_building";
-            this.lv_building.Size = new Size(0x113, 0x135);
+            this.lv_building.Size = new Size(275, 309);
             this.lv_building.TabIndex = 0;
             this.lv_building.UseCompatibleStateImageBehavior = false;
             this.lv_building.View = View.Details;
@@ -169,7 +169,7 @@ namespace End.EVTANIA.Frms
             this.cb_building_upgrade.ForeColor = Color.Maroon;
             this.cb_building_upgrade.Location = new Point(300, 20);
             this.cb_building_upgrade.Name = "cb_building_upgrade";
-            this.cb_building_upgrade.Size = new Size(0x60, 0x10);
+            this.cb_building_upgrade.Size = new Size(96, 16);
             this.cb_building_upgrade.TabIndex = 1;
             this.cb_building_upgrade.Text = "自动升级建筑";
             this.cb_building_upgrade.UseVisualStyleBackColor = true;
@@ -179,9 +179,9 @@ namespace End.EVTANIA.Frms
             this.cb_kz.Checked = true;
             this.cb_kz.CheckState = CheckState.Checked;
             this.cb_kz.ForeColor = Color.Maroon;
-            this.cb_kz.Location = new Point(300, 0x37);
+            this.cb_kz.Location = new Point(300, 55);
             this.cb_kz.Name = "cb_kz";
-            this.cb_kz.Size = new Size(0x48, 0x10);
+            this.cb_kz.Size = new Size(72, 16);
             this.cb_kz.TabIndex = 1;
             this.cb_kz.Text = "自动矿战";
             this.cb_kz.UseVisualStyleBackColor = true;
@@ -191,9 +191,9 @@ namespace End.EVTANIA.Frms
             this.cb_hs.Checked = true;
             this.cb_hs.CheckState = CheckState.Checked;
             this.cb_hs.ForeColor = Color.Maroon;
-            this.cb_hs.Location = new Point(300, 0x5c);
+            this.cb_hs.Location = new Point(300, 92);
             this.cb_hs.Name = "cb_hs";
-            this.cb_hs.Size = new Size(0x60, 0x10);
+            this.cb_hs.Size = new Size(96, 16);
             this.cb_hs.TabIndex = 1;
             this.cb_hs.Text = "自动护送粮草";
             this.cb_hs.UseVisualStyleBackColor = true;
@@ -203,9 +203,9 @@ namespace End.EVTANIA.Frms
             this.cb_ms.Checked = true;
             this.cb_ms.CheckState = CheckState.Checked;
             this.cb_ms.ForeColor = Color.Maroon;
-            this.cb_ms.Location = new Point(300, 0x7f);
+            this.cb_ms.Location = new Point(300, 127);
             this.cb_ms.Name = "cb_ms";
-            this.cb_ms.Size = new Size(0x60, 0x10);
+            this.cb_ms.Size = new Size(96, 16);
             this.cb_ms.TabIndex = 1;
             this.cb_ms.Text = "自动民生民情";
             this.cb_ms.UseVisualStyleBackColor = true;
@@ -216,9 +216,9 @@ namespace End.EVTANIA.Frms
             this.cb_ggzj.Checked = true;
             this.cb_ggzj.CheckState = CheckState.Checked;
             this.cb_ggzj.ForeColor = Color.Maroon;
-            this.cb_ggzj.Location = new Point(300, 0x9f);
+            this.cb_ggzj.Location = new Point(300, 159);
             this.cb_ggzj.Name = "cb_ggzj";
-            this.cb_ggzj.Size = new Size(0x60, 0x10);
+            this.cb_ggzj.Size = new Size(96, 16);
             this.cb_ggzj.TabIndex = 1;
             this.cb_ggzj.Text = "自动过关斩将";
             this.cb_ggzj.UseVisualStyleBackColor = true;
@@ -232,7 +232,7 @@ namespace End.EVTANIA.Frms
             base.Controls.Add(this.cb_building_upgrade);
             base.Controls.Add(this.groupBox1);
             base.Name = "Uctl_building";
-            base.Size = new Size(620, 0x14f);
+            base.Size = new Size(620, 335);
             this.groupBox1.ResumeLayout(false);
             base.ResumeLayout(false);
             base.PerformLayout();

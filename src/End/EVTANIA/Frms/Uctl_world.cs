@@ -70,7 +70,7 @@ namespace End.EVTANIA.Frms
             this.groupBox1.ForeColor = Color.Maroon;
             this.groupBox1.Location = new Point(3, 3);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(320, 0x149);
+            this.groupBox1.Size = new Size(320, 329);
             this.groupBox1.TabIndex = 2;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "城市列表";
@@ -78,9 +78,9 @@ namespace End.EVTANIA.Frms
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
-            this.lv_building.Location = new Point(3, 0x11);
+            this.lv_building.Location = new Point(3, 17);
             this.lv_building.Name = "lv_building";
-            this.lv_building.Size = new Size(0x13a, 0x135);
+            this.lv_building.Size = new Size(314, 309);
             this.lv_building.TabIndex = 0;
             this.lv_building.UseCompatibleStateImageBehavior = false;
             this.lv_building.View = View.Details;
@@ -94,7 +94,7 @@ namespace End.EVTANIA.Frms
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.groupBox1);
             base.Name = "Uctl_world";
-            base.Size = new Size(620, 0x14f);
+            base.Size = new Size(620, 335);
             this.groupBox1.ResumeLayout(false);
             base.ResumeLayout(false);
         }
