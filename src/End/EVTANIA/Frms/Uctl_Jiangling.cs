@@ -48,7 +48,7 @@ namespace End.EVTANIA.Frms
         private ColumnHeader level;
         private ColumnHeader name;
         private NumericUpDown nm_keepmubing;
-        private ColumnHeader qty;
+        private ColumnHeader quality;
 
         public Uctl_Jiangling()
         {
@@ -140,7 +140,7 @@ namespace End.EVTANIA.Frms
             this.idserver = new ColumnHeader();
             this.name = new ColumnHeader();
             this.level = new ColumnHeader();
-            this.qty = new ColumnHeader();
+            this.quality = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();
             this.columnHeader3 = new ColumnHeader();
             this.columnHeader4 = new ColumnHeader();
@@ -160,18 +160,17 @@ namespace End.EVTANIA.Frms
             this.groupBox1.ForeColor = Color.Maroon;
             this.groupBox1.Location = new Point(3, 3);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x266, 0xb1);
+            this.groupBox1.Size = new Size(614, 177);
             this.groupBox1.TabIndex = 1;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "将领列表";
-            ColumnHeader[] headerArray1 = new ColumnHeader[] { this.idserver, this.name, this.level, this.qty, this.columnHeader2, this.columnHeader3, this.columnHeader4 };
-            this.lv_building.Columns.AddRange(headerArray1);
+            this.lv_building.Columns.AddRange(new ColumnHeader[] { this.idserver, this.name, this.level, this.quality, this.columnHeader2, this.columnHeader3, this.columnHeader4 });
             this.lv_building.Dock = DockStyle.Fill;
             this.lv_building.FullRowSelect = true;
             this.lv_building.GridLines = true;
-            this.lv_building.Location = new Point(3, 0x11);
+            this.lv_building.Location = new Point(3, 17);
             this.lv_building.Name = "lv_building";
-            this.lv_building.Size = new Size(0x260, 0x9d);
+            this.lv_building.Size = new Size(608, 157);
             this.lv_building.TabIndex = 0;
             this.lv_building.UseCompatibleStateImageBehavior = false;
             this.lv_building.View = View.Details;
@@ -180,7 +179,7 @@ namespace End.EVTANIA.Frms
             this.name.Width = 100;
             this.level.Text = "等级";
             this.level.Width = 50;
-            this.qty.Text = "质量";
+            this.quality.Text = "质量";
             this.columnHeader2.Text = "兵力";
             this.columnHeader2.Width = 140;
             this.columnHeader3.Text = "当前城市";
@@ -191,9 +190,9 @@ namespace End.EVTANIA.Frms
             this.cb_dangtiao.Checked = true;
             this.cb_dangtiao.CheckState = CheckState.Checked;
             this.cb_dangtiao.ForeColor = Color.Maroon;
-            this.cb_dangtiao.Location = new Point(6, 0xba);
+            this.cb_dangtiao.Location = new Point(6, 186);
             this.cb_dangtiao.Name = "cb_dangtiao";
-            this.cb_dangtiao.Size = new Size(0x48, 0x10);
+            this.cb_dangtiao.Size = new Size(72, 16);
             this.cb_dangtiao.TabIndex = 2;
             this.cb_dangtiao.Text = "自动单挑";
             this.cb_dangtiao.UseVisualStyleBackColor = true;
@@ -203,9 +202,9 @@ namespace End.EVTANIA.Frms
             this.cb_tujing.Checked = true;
             this.cb_tujing.CheckState = CheckState.Checked;
             this.cb_tujing.ForeColor = Color.Maroon;
-            this.cb_tujing.Location = new Point(0x55, 0xba);
+            this.cb_tujing.Location = new Point(85, 186);
             this.cb_tujing.Name = "cb_tujing";
-            this.cb_tujing.Size = new Size(0x48, 0x10);
+            this.cb_tujing.Size = new Size(72, 16);
             this.cb_tujing.TabIndex = 2;
             this.cb_tujing.Text = "自动突进";
             this.cb_tujing.UseVisualStyleBackColor = true;
@@ -215,33 +214,29 @@ namespace End.EVTANIA.Frms
             this.cb_mb.Checked = true;
             this.cb_mb.CheckState = CheckState.Checked;
             this.cb_mb.ForeColor = Color.Maroon;
-            this.cb_mb.Location = new Point(0xa6, 0xba);
+            this.cb_mb.Location = new Point(166, 186);
             this.cb_mb.Name = "cb_mb";
-            this.cb_mb.Size = new Size(0x90, 0x10);
+            this.cb_mb.Size = new Size(144, 16);
             this.cb_mb.TabIndex = 2;
             this.cb_mb.Text = "自动募兵；保留募兵令";
             this.cb_mb.UseVisualStyleBackColor = true;
             this.cb_mb.CheckedChanged += new EventHandler(this.cb_dangtiao_CheckedChanged);
             this.nm_keepmubing.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.nm_keepmubing.Location = new Point(0x139, 0xb8);
-            int[] bits = new int[4];
-            bits[0] = 0xf4240;
-            this.nm_keepmubing.Maximum = new decimal(bits);
+            this.nm_keepmubing.Location = new Point(313, 184);
+            this.nm_keepmubing.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.nm_keepmubing.Name = "nm_keepmubing";
-            this.nm_keepmubing.Size = new Size(0x3e, 0x15);
+            this.nm_keepmubing.Size = new Size(62, 21);
             this.nm_keepmubing.TabIndex = 3;
-            int[] numArray2 = new int[4];
-            numArray2[0] = 0x3e8;
-            this.nm_keepmubing.Value = new decimal(numArray2);
+            this.nm_keepmubing.Value = new decimal(new int[] { 1000, 0, 0, 0 });
             this.nm_keepmubing.ValueChanged += new EventHandler(this.cb_dangtiao_CheckedChanged);
             this.cb_gz.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.cb_gz.AutoSize = true;
             this.cb_gz.Checked = true;
             this.cb_gz.CheckState = CheckState.Checked;
             this.cb_gz.ForeColor = Color.Maroon;
-            this.cb_gz.Location = new Point(6, 0xdd);
+            this.cb_gz.Location = new Point(6, 221);
             this.cb_gz.Name = "cb_gz";
-            this.cb_gz.Size = new Size(0x48, 0x10);
+            this.cb_gz.Size = new Size(72, 16);
             this.cb_gz.TabIndex = 2;
             this.cb_gz.Text = "自动国战";
             this.cb_gz.UseVisualStyleBackColor = true;
@@ -251,9 +246,9 @@ namespace End.EVTANIA.Frms
             this.cb_boss.Checked = true;
             this.cb_boss.CheckState = CheckState.Checked;
             this.cb_boss.ForeColor = Color.Maroon;
-            this.cb_boss.Location = new Point(0x54, 0xdd);
+            this.cb_boss.Location = new Point(84, 221);
             this.cb_boss.Name = "cb_boss";
-            this.cb_boss.Size = new Size(0x54, 0x10);
+            this.cb_boss.Size = new Size(84, 16);
             this.cb_boss.TabIndex = 2;
             this.cb_boss.Text = "自动打BOSS";
             this.cb_boss.UseVisualStyleBackColor = true;
@@ -263,9 +258,9 @@ namespace End.EVTANIA.Frms
             this.cb_guozhang_mubing.Checked = true;
             this.cb_guozhang_mubing.CheckState = CheckState.Checked;
             this.cb_guozhang_mubing.ForeColor = Color.Maroon;
-            this.cb_guozhang_mubing.Location = new Point(0x18b, 0xba);
+            this.cb_guozhang_mubing.Location = new Point(395, 186);
             this.cb_guozhang_mubing.Name = "cb_guozhang_mubing";
-            this.cb_guozhang_mubing.Size = new Size(0x48, 0x10);
+            this.cb_guozhang_mubing.Size = new Size(72, 16);
             this.cb_guozhang_mubing.TabIndex = 2;
             this.cb_guozhang_mubing.Text = "国战募兵";
             this.cb_guozhang_mubing.UseVisualStyleBackColor = true;
@@ -275,9 +270,9 @@ namespace End.EVTANIA.Frms
             this.cb_tingz.Checked = true;
             this.cb_tingz.CheckState = CheckState.Checked;
             this.cb_tingz.ForeColor = Color.Maroon;
-            this.cb_tingz.Location = new Point(0x1e1, 0xba);
+            this.cb_tingz.Location = new Point(481, 186);
             this.cb_tingz.Name = "cb_tingz";
-            this.cb_tingz.Size = new Size(0x72, 0x10);
+            this.cb_tingz.Size = new Size(114, 16);
             this.cb_tingz.TabIndex = 2;
             this.cb_tingz.Text = "国战前1小时停战";
             this.cb_tingz.UseVisualStyleBackColor = true;
@@ -294,7 +289,7 @@ namespace End.EVTANIA.Frms
             base.Controls.Add(this.cb_dangtiao);
             base.Controls.Add(this.groupBox1);
             base.Name = "Uctl_Jiangling";
-            base.Size = new Size(620, 0x14f);
+            base.Size = new Size(620, 335);
             this.groupBox1.ResumeLayout(false);
             this.nm_keepmubing.EndInit();
             base.ResumeLayout(false);
@@ -313,18 +308,17 @@ namespace End.EVTANIA.Frms
             List<string[]> subItemsList = new List<string[]>();
             foreach (JiangLingInfo info in currentJLInfoList)
             {
-                string str = null;
-                str = info.isRunning ? "移动中" : info.GetCityStatus();
+                string status = info.isRunning ? "移动中" : info.GetCityStatus();
                 if (info.status != 0)
                 {
-                    str = "";
+                    status = "";
                 }
                 string name = info.name;
                 if (info.status == 0)
                 {
                     name = name + "(上阵)";
                 }
-                string[] item = new string[] { info.idServer.ToString(), name, info.level.ToString(), info.GetQualityName(), info.bingLi + "-" + info.totalBingLiNow + "-" + info.totalBingLiMax, info.GetCityName(), str };
+                string[] item = new string[] { info.idServer.ToString(), name, info.level.ToString(), info.GetQualityName(), info.bingLi + "-" + info.totalBingLiNow + "-" + info.totalBingLiMax, info.GetCityName(), status };
                 subItemsList.Add(item);
             }
             this.util.UpdateLv(this.lv_building, subItemsList, true);
