@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using End.EVTANIACore.Model;
-using End.EVTANIACore.WorldMgr.FIght;
 using End.EVTANIACore.WorldMgr.Fight;
 
 namespace End.EVTANIACore.NetService

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using End.EVTANIACore.Model;
 
-namespace End.EVTANIACore.WorldMgr.FIght
+namespace End.EVTANIACore.WorldMgr.Fight
 {
 
 	public class ModelFightZheng
