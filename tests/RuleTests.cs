@@ -110,7 +110,7 @@ namespace Tests
         {
             dc.CurrentJLInfoList = new List<JiangLingInfo> { Jl(5) };
             dc.InitMapGeneral();
-            new JinagLingInfoHandler { CurrentLoginData = ld }.ProcessData(ld, MessageType.GC_JIANG_LING_MU_BING,
+            new JiangLingInfoHandler { CurrentLoginData = ld }.ProcessData(ld, MessageType.GC_JIANG_LING_MU_BING,
                 new List<object> { new ArrayList { new ArrayList { 9L, 500, 300, 60 }, new ArrayList { 5L, 1000, 800, 60 } } });
             Assert.Equal(800, dc.GetJiangLingByID(5).totalBingLiNow);
             new WorldMapHandler { CurrentLoginData = ld }.ProcessData(ld, MessageType.GC_WORLDMAP_MOVE_TONGBU, new List<object> { 9L, 0 });

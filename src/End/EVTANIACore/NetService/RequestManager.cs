@@ -83,7 +83,7 @@ namespace End.EVTANIACore.NetService
             CurrentLoginData = loginData;
             handlers = new List<IResponseHandler>() {
                 new HeroInfoHandler(), new BuildInfoHandler(), new QuestHandler(), new CommonHandler(),
-                new JinagLingInfoHandler(), new BagDataHandler(), new WorldMapHandler(), new KuangzhanHandler(),
+                new JiangLingInfoHandler(), new BagDataHandler(), new WorldMapHandler(), new KuangzhanHandler(),
                 new MinShengHandler(), new MojinHandler(), new YewaiBossHandler(), new LoginHandler(), new FightHandler() };
             foreach (BaseMgr h in handlers)
             {

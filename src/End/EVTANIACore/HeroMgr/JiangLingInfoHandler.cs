@@ -13,7 +13,7 @@ using End.DataCore.Log;
 
 namespace End.EVTANIACore.HeroMgr
 {
-    public class JinagLingInfoHandler : BaseMgr, IResponseHandler
+    public class JiangLingInfoHandler : BaseMgr, IResponseHandler
     {
         #region IResponseHandler 成员
 
