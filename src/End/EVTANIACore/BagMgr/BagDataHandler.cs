@@ -60,7 +60,7 @@ namespace End.EVTANIACore.BagMgr
                     {
                         if (g.idSever == idsever)
                         {
-                            g.count = Convert.ToInt32(((ArrayList)newData[0])[1]);
+                            g.count = Convert.ToInt32(newItemData[1]);
                         }
                     }
                 }

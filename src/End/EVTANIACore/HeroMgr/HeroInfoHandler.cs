@@ -304,7 +304,7 @@ namespace End.EVTANIACore.HeroMgr
             // Writes through DataCenter.GetCenter(loginData) rather than GetDC, and does not set
             // CurrentLoginData.
             DataCenter.GetCenter(loginData).CurrentHero = hero;
-            GMEventCenter.OnRefreshRole(loginData);;
+            GMEventCenter.OnRefreshRole(loginData);
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace End.EVTANIACore.HeroMgr
                 {
                     if (mg.jiangling.status == 0)
                     {
-                        if (mg.jiangling.statusInCity == 4)
+                        if (mg.jiangling.statusInCity == EnumStatusInCity.IDLE)
                         {
                             if (mg.jiangling.isBusy == false)
                             {

@@ -108,7 +108,7 @@ namespace End.EVTANIACore.HeroMgr
                 VoQuest q = qList[index];
                 // Status 3 marks a claimable reward. Each claim is followed by Sleep(600) before
                 // the next one is sent.
-                if (q.status == 3)
+                if (q.status == EnumQuest.STATUS_CAN_SUBMIT)
                 {
                     this.GetListAward(index);
                     this.Sleep(600);

@@ -214,7 +214,7 @@ namespace End.EVTANIACore.Model
             // Starts as the id text and is replaced by the table name if a row exists. A result of
             // "0" becomes empty, so cityId 0 with no row gives "".
             string name = cityId.ToString();
-            List<Object> data = ResManager.GetDataByKey(DBRes.TB_CITY, name + "");
+            List<Object> data = ResManager.GetDataByKey(DBRes.TB_CITY, name);
             if (data != null && data.Count > 0)
                 name = data[VoCity.NAME].ToString();
 

@@ -90,7 +90,7 @@ namespace End.EVTANIACore.WorldMgr
             Sleep(800);
             if (GetDC().CurrentHUSONG.leftCount <= 0) return;
             int type = GetDC().GetCfg().Liangcaotype;
-            GetRequest().Send(MessageType.CG_HU_SONG_LINAG_CAO_START, (object)type);
+            GetRequest().Send(MessageType.CG_HU_SONG_LINAG_CAO_START, type);
         }
     }
 }

@@ -211,11 +211,11 @@ namespace End.EVTANIACore.WorldMgr
             times = 0;
             bool toConfig = true;
             // Waits until a fight is active and the fight formation has entries, polling every
-            // 0x44c ms (1100) up to 40 times. On timeout the general is freed and no battle is
+            // 1100 ms up to 40 times. On timeout the general is freed and no battle is
             // started.
             while (((this.GetDC().FightM == null) || !this.GetDC().FightM.isFighting) || (this.GetDC().GetFightZheng().dic.Count <= 0))
             {
-                Sleep(0x44c);
+                Sleep(1100);
                 times++;
                 if (times > 40)
                 {

@@ -199,7 +199,7 @@ namespace End.EVTANIACore.WorldMgr
 			
 			ShowLog("国战个人目标：【" + data[1] + "/" + tmpTargetPersonal + "】 【" + data[3] + "/" + nextTargetPersonal + "】");
 			GetDC().currentMubing = Convert.ToInt32(data[1]);
-			GetDC().targetMubing = Convert.ToInt32(tmpTargetPersonal);
+			GetDC().targetMubing = tmpTargetPersonal;
 		}
 		
 		private  void CountryFightDataProcess(LoginData loginData, int type, List<object> data)
