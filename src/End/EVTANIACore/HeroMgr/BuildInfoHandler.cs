@@ -139,14 +139,14 @@ namespace End.EVTANIACore.HeroMgr
             }
             // Starts at -1 because the loop pre-increments before each check, so the first element
             // read is index 0.
-            int ging = -1;
+            int index = -1;
 
 
             Dictionary<string, Building> curBuildings = DataCenter.GetCenter(loginData).CurrentBuilding;
-            while ((++ging) < arr.Count)
+            while ((++index) < arr.Count)
             {
 
-                ArrayList arrElement = (ArrayList)arr[ging];
+                ArrayList arrElement = (ArrayList)arr[index];
                 BuildInfo bi = new BuildInfo();
                 Int64 buildingID = Convert.ToInt64(arrElement[0]);
                 int point = GetPoint(buildingID);

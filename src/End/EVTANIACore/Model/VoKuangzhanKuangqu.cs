@@ -2,7 +2,7 @@
  * Represents one mining area in the mine war and builds its mines from two sources. Setting id
  * reads the area's name, type, color, total time and a mine layout string from the TB_KUANGQU
  * table. SetKuangData then joins that layout with server rows into dicKuang. id must therefore be
- * set before SetKuangData, because xxdata is filled only by the id setter. idServer should also be
+ * set before SetKuangData, because layoutData is filled only by the id setter. idServer should also be
  * set first, because it is copied into every mine. The lefttime setter stores the value together
  * with the moment it was set.
  */
@@ -29,7 +29,7 @@ namespace End.EVTANIACore.Model
                 type = Convert.ToInt32(data[1]);
                 color = Convert.ToInt32(data[2]);
                 totalTime = Convert.ToInt32(data[5]);
-                xxdata = data[3].ToString();
+                layoutData = data[3].ToString();
                 logger.Warning("矿区:" + _id + " name:" + name + " type:" + type + " color:" + color + " totalTime:" + totalTime);
             }
             get
@@ -43,7 +43,7 @@ namespace End.EVTANIACore.Model
         public int color;
         public Dictionary<string, VoKuangzhanKuang> dicKuang;
         public int totalTime;
-        private string xxdata = "";
+        private string layoutData = "";
         public long idServer;
         public int lefttime
         {
@@ -65,7 +65,7 @@ namespace End.EVTANIACore.Model
             dicKuang = new Dictionary<string, VoKuangzhanKuang>();
             // Each layout entry is read as [0] mine id, [1] value passed to the VoKuangzhanKuang
             // constructor, [2] x, [3] y.
-            ArrayList kuanglist = GMUtil.SplicObj(xxdata, ",_");
+            ArrayList kuanglist = GMUtil.SplicObj(layoutData, ",_");
             int i = -1;
             VoKuangzhanKuang k = null;
             Dictionary<int, ArrayList> dic = new Dictionary<int, ArrayList>();

@@ -59,26 +59,26 @@ namespace End.EVTANIACore.Model
         /// </summary>
         private void InitDbData()
         {
-            List<Object> cityDBData = ResManager.GetDataByKey(DBRes.TB_QUEST, id + "");
+            List<Object> questDBData = ResManager.GetDataByKey(DBRes.TB_QUEST, id + "");
 
             if (this.id > 0)
             {
-                describe = cityDBData[EnumQuest.DESCRIBE].ToString();
-                level = Convert.ToInt32(cityDBData[EnumQuest.LEVEL]);
-                id_front_quest = Convert.ToInt32(cityDBData[EnumQuest.ID_FRONT_QUEST]);
-                id_back_quest = Convert.ToInt32(cityDBData[EnumQuest.ID_BACK_QUEST]);
-                type = Convert.ToInt32(cityDBData[EnumQuest.TYPE]);
-                conditions = cityDBData[EnumQuest.CONDITIONS].ToString();
-                total_progress = Convert.ToInt32(cityDBData[EnumQuest.TOTAL_PROGRESS]);
-                operation = cityDBData[EnumQuest.OPERATION].ToString();
-                award = cityDBData[EnumQuest.AWARD].ToString();
-                plot_accept = cityDBData[EnumQuest.PLOT_ACCEPT].ToString();
-                plot_complete = cityDBData[EnumQuest.PLOT_COMPLETE].ToString();
-                functional_opening_sequence = Convert.ToInt32(cityDBData[EnumQuest.FUNCTIONAL_OPENING_SEQUENCE]);
-                isContinue = Convert.ToInt32(cityDBData[EnumQuest.IS_CONTINUE]);
-                isAuto = (Convert.ToInt32(cityDBData[EnumQuest.IS_AUTO]) == 1);
-                paiXu = Convert.ToInt32(cityDBData[EnumQuest.PAI_XU]);
-                icon = Convert.ToInt32(cityDBData[EnumQuest.ICON]);
+                describe = questDBData[EnumQuest.DESCRIBE].ToString();
+                level = Convert.ToInt32(questDBData[EnumQuest.LEVEL]);
+                id_front_quest = Convert.ToInt32(questDBData[EnumQuest.ID_FRONT_QUEST]);
+                id_back_quest = Convert.ToInt32(questDBData[EnumQuest.ID_BACK_QUEST]);
+                type = Convert.ToInt32(questDBData[EnumQuest.TYPE]);
+                conditions = questDBData[EnumQuest.CONDITIONS].ToString();
+                total_progress = Convert.ToInt32(questDBData[EnumQuest.TOTAL_PROGRESS]);
+                operation = questDBData[EnumQuest.OPERATION].ToString();
+                award = questDBData[EnumQuest.AWARD].ToString();
+                plot_accept = questDBData[EnumQuest.PLOT_ACCEPT].ToString();
+                plot_complete = questDBData[EnumQuest.PLOT_COMPLETE].ToString();
+                functional_opening_sequence = Convert.ToInt32(questDBData[EnumQuest.FUNCTIONAL_OPENING_SEQUENCE]);
+                isContinue = Convert.ToInt32(questDBData[EnumQuest.IS_CONTINUE]);
+                isAuto = (Convert.ToInt32(questDBData[EnumQuest.IS_AUTO]) == 1);
+                paiXu = Convert.ToInt32(questDBData[EnumQuest.PAI_XU]);
+                icon = Convert.ToInt32(questDBData[EnumQuest.ICON]);
             }
         }
     }

@@ -44,19 +44,19 @@ namespace End.EVTANIACore.Model
         /// </summary>
         public Vo_minsheng(Int32 id)
         {
-            List<Object> cityDBData = ResManager.GetDataByKey(DBRes.TB_MINGSHENG, id+"");
+            List<Object> minshengDBData = ResManager.GetDataByKey(DBRes.TB_MINGSHENG, id+"");
             this.id = id;
-            this.type = Convert.ToInt32(cityDBData[0]);
-            this.iconStr = cityDBData[3].ToString();                       
-            this.priceArr=GMUtil.SplicObj(cityDBData[6].ToString(),"_");
-            this.allPrice = Convert.ToInt32(cityDBData[7]);
-            this.nameStr = cityDBData[9].ToString();
+            this.type = Convert.ToInt32(minshengDBData[0]);
+            this.iconStr = minshengDBData[3].ToString();                       
+            this.priceArr=GMUtil.SplicObj(minshengDBData[6].ToString(),"_");
+            this.allPrice = Convert.ToInt32(minshengDBData[7]);
+            this.nameStr = minshengDBData[9].ToString();
 
-            totalTmie = Convert.ToInt32(cityDBData[2]);
+            totalTmie = Convert.ToInt32(minshengDBData[2]);
 
             // Only the five listed codes set type2; any other number leaves it at 0. A non-numeric
             // column 3 makes Convert.ToInt32 throw before the switch runs.
-            switch (Convert.ToInt32(cityDBData[3]))
+            switch (Convert.ToInt32(minshengDBData[3]))
             { 
                 case 400019:
                     type2 = Enum_Attribute.DIAN_QUAN;

@@ -16,12 +16,12 @@ namespace End.EVTANIACore.Workers
         private LoginData lg;
         private BuildMgr bmgr;
 
-        public BuildWorker(LoginData lgindata)
+        public BuildWorker(LoginData loginData)
         {
             TaskName = "建筑升级";
             cron = "p 30s";
-            lg = lgindata;
-            bmgr = new BuildMgr { CurrentLoginData = lgindata };
+            lg = loginData;
+            bmgr = new BuildMgr { CurrentLoginData = loginData };
         }
 
         protected override void Run()

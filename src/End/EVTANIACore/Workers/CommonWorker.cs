@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace End.EVTANIACore.Workers{
 	/// <summary>
-	/// 民生任务处理类
+	/// 通用任务处理类
 	/// </summary>
 	public class CommonWorker : WorkerBase{
 		private ILog logger=LogManager.GetLogger();
@@ -18,15 +18,15 @@ namespace End.EVTANIACore.Workers{
 		
 		private CommonMgr commgr;
 		
-		public CommonWorker(LoginData lgindata)
+		public CommonWorker(LoginData loginData)
 		{
 			TaskName = "通用任务";
 			cron = "p 30s";
-			lg = lgindata;
+			lg = loginData;
 			
 			qmgr = new QuestMgr();
-			qmgr.CurrentLoginData = lgindata;
-			commgr = new CommonMgr(lgindata);
+			qmgr.CurrentLoginData = loginData;
+			commgr = new CommonMgr(loginData);
 		}
 		
 		

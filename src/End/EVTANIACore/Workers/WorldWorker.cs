@@ -15,15 +15,15 @@ namespace End.EVTANIACore.Workers
         private WorldMapMgr wmmgr;
         private MojinMgr mjmgr;
 
-        public WorldWorker(LoginData lgindata)
+        public WorldWorker(LoginData loginData)
         {
             TaskName = "地图任务";
             cron = "p 60s";
-            lg = lgindata;
-            msmgr = new MinShengMgr(lgindata);
-            kzmgr = new KuangzhanMgr(lgindata);
-            wmmgr = new WorldMapMgr { CurrentLoginData = lgindata };
-            mjmgr = new MojinMgr(lgindata);
+            lg = loginData;
+            msmgr = new MinShengMgr(loginData);
+            kzmgr = new KuangzhanMgr(loginData);
+            wmmgr = new WorldMapMgr { CurrentLoginData = loginData };
+            mjmgr = new MojinMgr(loginData);
         }
 
         protected override void Run()

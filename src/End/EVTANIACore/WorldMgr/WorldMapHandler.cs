@@ -99,12 +99,12 @@ namespace End.EVTANIACore.WorldMgr
 			for (int i = -1; ++i < list.Count; )
 			{
 				ArrayList arr = (ArrayList)list[i];
-				int a = Convert.ToInt32(arr[0]);
-				int b = Convert.ToInt32(arr[1]);
-				if (a == 4)
+				int key = Convert.ToInt32(arr[0]);
+				int value = Convert.ToInt32(arr[1]);
+				if (key == 4)
 				{
 					ShowLog("可捐献");
-					GetDC().isCanjuanxian = b;
+					GetDC().isCanjuanxian = value;
 				}
 			}
 		}
@@ -235,14 +235,14 @@ namespace End.EVTANIACore.WorldMgr
 			}
 			if (reason == 4)
 			{
-				long tmpMingId = Convert.ToInt64(data[1]);
-				if (GetDC().GetJiangLingByID(tmpMingId).tmpTuJingCityID <= 0)
+				long tmpJiangLingId = Convert.ToInt64(data[1]);
+				if (GetDC().GetJiangLingByID(tmpJiangLingId).tmpTuJingCityID <= 0)
 				{
 					return;
 				}
-				ShowLog(GetDC().GetJiangLingByID(tmpMingId).ShowName + "突进成功 >> " + GetDC().GetCityByID(GetDC().GetJiangLingByID(tmpMingId).tmpTuJingCityID).cityVo.name);
-				GetDC().GetJiangLingByID(tmpMingId).cityId = GetDC().GetJiangLingByID(tmpMingId).tmpTuJingCityID;
-				GetDC().GetJiangLingByID(tmpMingId).tmpTuJingCityID = 0;
+				ShowLog(GetDC().GetJiangLingByID(tmpJiangLingId).ShowName + "突进成功 >> " + GetDC().GetCityByID(GetDC().GetJiangLingByID(tmpJiangLingId).tmpTuJingCityID).cityVo.name);
+				GetDC().GetJiangLingByID(tmpJiangLingId).cityId = GetDC().GetJiangLingByID(tmpJiangLingId).tmpTuJingCityID;
+				GetDC().GetJiangLingByID(tmpJiangLingId).tmpTuJingCityID = 0;
 			}
 			if (reason == 5)
 			{
