@@ -51,14 +51,14 @@ namespace End.EVTANIACore.BagMgr
                 while (++index < data.Count)
                 {
                     // Each entry's first element is [server id, new count]. For example, [[5001,
-                    // 3]] sets every grid with idSever 5001 to count 3. Ids that are not in the
+                    // 3]] sets every grid with idServer 5001 to count 3. Ids that are not in the
                     // bag are skipped.
                     ArrayList newData = (ArrayList)data[index];
                     ArrayList newItemData = (ArrayList)newData[0];
-                    long idsever = Convert.ToInt64(newItemData[0]);
+                    long idServer = Convert.ToInt64(newItemData[0]);
                     foreach (VoGrid g in bagList)
                     {
-                        if (g.idSever == idsever)
+                        if (g.idServer == idServer)
                         {
                             g.count = Convert.ToInt32(newItemData[1]);
                         }
@@ -92,7 +92,7 @@ namespace End.EVTANIACore.BagMgr
                     g = new VoDaoju(Convert.ToInt32(gridData[1]));
                     Console.WriteLine("道具.."+gridData[0]+":"+gridData[2]+" "+g.strName+":"+g.id);
                 }
-                g.idSever = Convert.ToInt64(gridData[0]);
+                g.idServer = Convert.ToInt64(gridData[0]);
                 g.count = Convert.ToInt32(gridData[2]);
                 bagList.Add(g);
             }

@@ -41,7 +41,7 @@ namespace End.EVTANIACore.HeroMgr
             }
             if (type == MessageType.GC_BUILD_GENERATE)//resource increase success on server
             {
-                ProcessBuildGenrate(loginData, type, data);
+                ProcessBuildGenerate(loginData, type, data);
             }
             if (type == MessageType.GC_BUILD_FAST)
             {
@@ -75,7 +75,7 @@ namespace End.EVTANIACore.HeroMgr
 
         }
 
-        private void ProcessBuildGenrate(LoginData loginData, int type, List<object> data)
+        private void ProcessBuildGenerate(LoginData loginData, int type, List<object> data)
         {
             int res = Convert.ToInt32(data[0]);
         }

@@ -115,13 +115,13 @@ namespace End.EVTANIACore.HeroMgr
         public void ProcessGuozhangQiang(LoginData loginData, int type, List<object> data)
         {
             ShowLog("领取国战红包成功！元宝 +" + Convert.ToInt32(data[0]));
-            GetDC().GuoZhangHonbaoCount = 0;
+            GetDC().GuoZhangHongbaoCount = 0;
         }
 
         public void ProcessGuozhangicon(LoginData loginData, int type, List<object> data)
         {
             int f = Convert.ToInt32(data[0]);
-            GetDC().GuoZhangHonbaoCount = f;
+            GetDC().GuoZhangHongbaoCount = f;
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace End.EVTANIACore.HeroMgr
 
         public void GuozhangQiang()
         {
-            if (GetDC().GuoZhangHonbaoCount <= 0) return;
+            if (GetDC().GuoZhangHongbaoCount <= 0) return;
             GetRequest().Send(MessageType.CG_GUOZHANHONGBAO_QIANG, null);
         }
 

@@ -160,12 +160,12 @@ namespace End.EVTANIACore.HeroMgr
             // Country changes arrive as [key, value] pairs, both parsed as int, and patch the
             // existing MyCountryInfo in place; unknown keys are ignored. Unlike UpdateHeroInfo,
             // this method neither sets CurrentLoginData nor raises a refresh event.
-            ArrayList properityList = (ArrayList)data[0];
-            for (int index = 0; index < properityList.Count; index++)
+            ArrayList propertyList = (ArrayList)data[0];
+            for (int index = 0; index < propertyList.Count; index++)
             {
-                ArrayList properity = (ArrayList)properityList[index];
-                int pKey = Convert.ToInt32(properity[0]);
-                int pValue = Convert.ToInt32(properity[1]);
+                ArrayList property = (ArrayList)propertyList[index];
+                int pKey = Convert.ToInt32(property[0]);
+                int pValue = Convert.ToInt32(property[1]);
                 switch(pKey)
                 {
                     case 4:
@@ -181,7 +181,7 @@ namespace End.EVTANIACore.HeroMgr
                         this.GetDC().MyCountryInfo.gongxu_counts = pValue;
                         break;
                     case 10:
-                        this.GetDC().MyCountryInfo.countryMoeny = pValue;
+                        this.GetDC().MyCountryInfo.countryMoney = pValue;
                         break;
                     case 11:
                         this.GetDC().MyCountryInfo.isGetFengLu = pValue;
@@ -217,7 +217,7 @@ namespace End.EVTANIACore.HeroMgr
         {
             // The fields are positional, data[0] through data[9]. A fresh CountryInfo replaces the
             // old one wholesale, so values set only by CountryNewInfo are not carried over from
-            // the previous object. These include isCanJuanxian, countryMoeny and jinzuCounts.
+            // the previous object. These include isCanJuanxian, countryMoney and jinzuCounts.
             CountryInfo ci = new CountryInfo();
             ci.country_office = Convert.ToInt32(data[0]);
             ci.isGetFengLu = Convert.ToInt32(data[1]);

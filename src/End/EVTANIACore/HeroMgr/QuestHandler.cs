@@ -37,7 +37,7 @@ namespace End.EVTANIACore.HeroMgr
             }
             if (type == MessageType.GC_QUEST_LIST_AWARD)
             {
-                this.GetListAWardProcess(loginData, type, data);
+                this.GetListAwardProcess(loginData, type, data);
                 return;
             }
             if (type == MessageType.GC_QUEST_STATUS)
@@ -47,12 +47,12 @@ namespace End.EVTANIACore.HeroMgr
             }
             if (type == MessageType.GC_QUEST_LIST_STATUS)
             {
-                this.QuestListStatusProces(loginData, type, data);
+                this.QuestListStatusProcess(loginData, type, data);
                 return;
             }
         }
 
-        private void QuestListStatusProces(LoginData loginData, int tyep, List<object> data)
+        private void QuestListStatusProcess(LoginData loginData, int type, List<object> data)
         {
             // data[1] is the quest id, data[2] the status, data[3] the progress text and data[4]
             // the remaining seconds; data[0] is not read. Every quest with that id is patched and
@@ -70,11 +70,11 @@ namespace End.EVTANIACore.HeroMgr
                 }
             }
         }
-        private void QuestStatusProcess(LoginData loginData, int tyep, List<object> data)
+        private void QuestStatusProcess(LoginData loginData, int type, List<object> data)
         {
             logger.Info(" quest status ");
         }
-        private void GetListAWardProcess(LoginData loginData, int type, List<object> data)
+        private void GetListAwardProcess(LoginData loginData, int type, List<object> data)
         {
             // A result of 1 means the award was taken. Any other value is ignored without logging.
             if (Convert.ToInt32(data[0]) == 1)
@@ -86,13 +86,13 @@ namespace End.EVTANIACore.HeroMgr
         {
             logger.Info("new quest list");
             // data[0] is the slot index. It is removed so that the rest of data forms the quest
-            // record for InitServerListDate, which means the caller's list is modified.
+            // record for InitServerListData, which means the caller's list is modified.
             int toType = Convert.ToInt32(data[0]);
             data.RemoveAt(0);
             ArrayList questList = new ArrayList();
             questList.AddRange(data);
             VoQuest q = new VoQuest();
-            q.InitServerListDate(questList);
+            q.InitServerListData(questList);
             // Only quests with id 0 take their remaining seconds from the last element; these are
             // the slots QuestMgr counts down.
             if (q.id == 0)
@@ -126,7 +126,7 @@ namespace End.EVTANIACore.HeroMgr
             {
                 VoQuest q = new VoQuest();
                 ArrayList questData = (ArrayList)questListData[index];
-                q.InitServerListDate(questData);
+                q.InitServerListData(questData);
                 q.remainingTime = Convert.ToInt32(questData[questData.Count-1]);
                 q.remainingTimeGetTime = DateTime.Now;
                

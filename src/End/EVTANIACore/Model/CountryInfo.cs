@@ -24,7 +24,7 @@ namespace End.EVTANIACore.Model
         /// Raw list as received; its element layout is not defined here.
         /// </summary>
         public ArrayList countryData;
-        public int countryMoeny;
+        public int countryMoney;
         public int yuanbao_leftTime;
         public int yinzi_CD;
         /// <summary>

@@ -6,7 +6,7 @@ namespace End.EVTANIACore.Model
     public class VoGrid
     {
         public int id;
-        public long idSever;
+        public long idServer;
         public int count;
         public string strName = "";
     }

@@ -1,5 +1,5 @@
 /*
- * Builds a quest record from one server list entry. InitServerListDate takes the id, status and a
+ * Builds a quest record from one server list entry. InitServerListData takes the id, status and a
  * data string from positions 0 to 2, and between those steps fills the descriptive fields from the
  * quest table. The table lookup has to come after id is set, because InitDbData keys the row on
  * it. remainingTimeGetTime is stamped when the object is created.
@@ -44,7 +44,7 @@ namespace End.EVTANIACore.Model
         /// Status and data are then taken from the server entry, so the list needs at least three
         /// elements.
         /// </summary>
-        public void InitServerListDate(ArrayList list)
+        public void InitServerListData(ArrayList list)
         {
             this.id = Convert.ToInt32(list[0]);
             InitDbData();

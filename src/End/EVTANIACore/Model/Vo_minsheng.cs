@@ -24,13 +24,13 @@ namespace End.EVTANIACore.Model
     {
         //-----------static------
         public int id;
-        public Int64 severId;
+        public Int64 serverId;
         public string nameStr;
         public string iconStr;
         public ArrayList priceArr;
         public int allPrice;
         //-----------dynamic----------
-        public int totalTmie;
+        public int totalTime;
         public int cityId;//民生资源产地
         public int num;
         public int type2;
@@ -52,7 +52,7 @@ namespace End.EVTANIACore.Model
             this.allPrice = Convert.ToInt32(minshengDBData[7]);
             this.nameStr = minshengDBData[9].ToString();
 
-            totalTmie = Convert.ToInt32(minshengDBData[2]);
+            totalTime = Convert.ToInt32(minshengDBData[2]);
 
             // Only the five listed codes set type2; any other number leaves it at 0. A non-numeric
             // column 3 makes Convert.ToInt32 throw before the switch runs.

@@ -77,7 +77,7 @@ namespace End.EVTANIACore.NetService
         public DateTime QianDaoRefreshTime;
         public int QianDaoTimes;
         public int TodayQDCount;
-        public int GuoZhangHonbaoCount;
+        public int GuoZhangHongbaoCount;
         public ArrayList RichangAwardData;
         public int richangJF;
         #endregion

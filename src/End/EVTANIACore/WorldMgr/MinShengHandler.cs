@@ -91,7 +91,7 @@ namespace End.EVTANIACore.WorldMgr
             for (int i = 0; i < GetDC().MingShengData.Count; i++)
             {
                 Vo_minsheng vo = GetDC().MingShengData[i];
-                if (vo.severId == idServer)
+                if (vo.serverId == idServer)
                 {
                     City city = GetDC().GetCityByID(vo.cityId);
                     city.RemoveShijian();
@@ -154,7 +154,7 @@ namespace End.EVTANIACore.WorldMgr
                 // Vo_minsheng constructor, 2 the left time, 3 the city id, and 4 num.
                 ArrayList al = (ArrayList)list[i];
                 Vo_minsheng vo = new Vo_minsheng(Convert.ToInt32(al[1]));
-                vo.severId = Convert.ToInt64(al[0]);
+                vo.serverId = Convert.ToInt64(al[0]);
                 vo.leftTime = Convert.ToInt32(al[2]);
                 vo.cityId = Convert.ToInt32(al[3]);
                 vo.num = Convert.ToInt32(al[4]);
@@ -177,7 +177,7 @@ namespace End.EVTANIACore.WorldMgr
                         }
                     }
                     GetDC().AddYewaiBoss(vo);
-                    logger.Info("野外boss>" + vo.severId + ":" + vo.nameStr+":"+vo.num+":type:"+vo.type+" type2:"+vo.type2+
+                    logger.Info("野外boss>" + vo.serverId + ":" + vo.nameStr+":"+vo.num+":type:"+vo.type+" type2:"+vo.type2+
                         " lefttime:" + vo.leftTime + City.GetCityNameByID(vo.cityId)+":"+city.cityVo.country);
 
                 }
@@ -189,7 +189,7 @@ namespace End.EVTANIACore.WorldMgr
                 {
                     GetDC().AddMingSheng(vo);
                 }
-                logger.Info("民生：" + vo.severId + ":" + vo.nameStr + ":" + vo.num + ":type:" + vo.type + " type2:" + vo.type2 +
+                logger.Info("民生：" + vo.serverId + ":" + vo.nameStr + ":" + vo.num + ":type:" + vo.type + " type2:" + vo.type2 +
                         " lefttime:" + vo.leftTime + City.GetCityNameByID(vo.cityId)+":"+ city.cityVo.country);
                 city.SetShijian(vo);
             }

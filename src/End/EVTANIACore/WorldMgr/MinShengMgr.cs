@@ -126,7 +126,7 @@ namespace End.EVTANIACore.WorldMgr
             }
             JiangLingInfo ji = jiangling[0].jiangling;
             ji.isBusy = true;
-            logger.Info("准备民生 "+vo.severId+" id:"+vo.id);
+            logger.Info("准备民生 "+vo.serverId+" id:"+vo.id);
             ShowLog(ji.ShowName + "准备处理民生[" + ConstData.GetCityName(vo.cityId)+" > "+ConstData.GetTitle(vo.type2,"装备")+"]....");
             // MoveToCity runs ProcessCity when the move finishes. Its ActionData carries the
             // MapGeneral whose cityId is used to find the event again.
@@ -155,7 +155,7 @@ namespace End.EVTANIACore.WorldMgr
             }
             JiangLingInfo ji = jiangling[0].jiangling;
             ji.isBusy = true;
-            logger.Info("准备剿匪 " + vo.severId + " id:" + vo.id);
+            logger.Info("准备剿匪 " + vo.serverId + " id:" + vo.id);
             ShowLog(ji.ShowName + "准备剿匪[" + ConstData.GetCityName(vo.cityId) + "]....");
             new WorldMapMgr { CurrentLoginData = this.CurrentLoginData }.MoveToCity(ji.idServer, vo.cityId, new Action<ActionData>(this.ProcessCityJiaofei));
         }
@@ -185,7 +185,7 @@ namespace End.EVTANIACore.WorldMgr
                 Sleep(1100);
             }
             List<object> param = new List<object>();
-            param.Add(vo.severId);
+            param.Add(vo.serverId);
             // Event types 3 and 6 are opened with option 2; all other types use 1.
             if ((vo.type == 3) || (vo.type == 6))
             {
@@ -266,7 +266,7 @@ namespace End.EVTANIACore.WorldMgr
                 Sleep(1100);
             }
             List<object> param = new List<object>();
-            param.Add(vo.severId);
+            param.Add(vo.serverId);
             if ((vo.type == 3) || (vo.type == 6))
             {
                 param.Add(2);
@@ -281,7 +281,7 @@ namespace End.EVTANIACore.WorldMgr
             GetRequest().Send(MessageType.CG_MINSHENG_LINGQU_JIANGLI, param);
             Sleep(300);
             param.Clear();
-            param.Add(vo.severId);
+            param.Add(vo.serverId);
             GetRequest().Send(MessageType.CG_MINSHENG_DELETE, param);
             // The handler sets status 2 only on a successful claim. Only then is the marker
             // removed and the status reset to 0. If that reply has not arrived within the 300 ms

@@ -9,13 +9,13 @@ using End.DataCore.Log;
 
 namespace End.EVTANIACore.WorldMgr.Fight
 {
-	public class FightKaiZanManager
+	public class FightKaiZhanManager
 	{
 		private static List<int[]> ZhengPosData;
 		
 		private static List<int[]> ZhengPosTargetData;
 		
-		static FightKaiZanManager()
+		static FightKaiZhanManager()
 		{
 			ZhengPosData = new List<int[]>();
 			ZhengPosData.Add(new int[]{ 1705, 1806, 1604, 1605, 1606, 1504, 1505, 1506, 1404, 1405, 1406 });
