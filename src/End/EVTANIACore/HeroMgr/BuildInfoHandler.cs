@@ -41,7 +41,7 @@ namespace End.EVTANIACore.HeroMgr
             }
             if (type == MessageType.GC_BUILD_GENERATE)//resource increase success on server
             {
-                ProcessBuildGenrate(loginData, type, data);
+                ProcessBuildGenerate(loginData, type, data);
             }
             if (type == MessageType.GC_BUILD_FAST)
             {
@@ -75,7 +75,7 @@ namespace End.EVTANIACore.HeroMgr
 
         }
 
-        private void ProcessBuildGenrate(LoginData loginData, int type, List<object> data)
+        private void ProcessBuildGenerate(LoginData loginData, int type, List<object> data)
         {
             int res = Convert.ToInt32(data[0]);
         }
@@ -139,14 +139,14 @@ namespace End.EVTANIACore.HeroMgr
             }
             // Starts at -1 because the loop pre-increments before each check, so the first element
             // read is index 0.
-            int ging = -1;
+            int index = -1;
 
 
             Dictionary<string, Building> curBuildings = DataCenter.GetCenter(loginData).CurrentBuilding;
-            while ((++ging) < arr.Count)
+            while ((++index) < arr.Count)
             {
 
-                ArrayList arrElement = (ArrayList)arr[ging];
+                ArrayList arrElement = (ArrayList)arr[index];
                 BuildInfo bi = new BuildInfo();
                 Int64 buildingID = Convert.ToInt64(arrElement[0]);
                 int point = GetPoint(buildingID);

@@ -1,5 +1,5 @@
 /*
- * Builds a quest record from one server list entry. InitServerListDate takes the id, status and a
+ * Builds a quest record from one server list entry. InitServerListData takes the id, status and a
  * data string from positions 0 to 2, and between those steps fills the descriptive fields from the
  * quest table. The table lookup has to come after id is set, because InitDbData keys the row on
  * it. remainingTimeGetTime is stamped when the object is created.
@@ -44,7 +44,7 @@ namespace End.EVTANIACore.Model
         /// Status and data are then taken from the server entry, so the list needs at least three
         /// elements.
         /// </summary>
-        public void InitServerListDate(ArrayList list)
+        public void InitServerListData(ArrayList list)
         {
             this.id = Convert.ToInt32(list[0]);
             InitDbData();
@@ -59,26 +59,26 @@ namespace End.EVTANIACore.Model
         /// </summary>
         private void InitDbData()
         {
-            List<Object> cityDBData = ResManager.GetDataByKey(DBRes.TB_QUEST, id + "");
+            List<Object> questDBData = ResManager.GetDataByKey(DBRes.TB_QUEST, id + "");
 
             if (this.id > 0)
             {
-                describe = cityDBData[EnumQuest.DESCRIBE].ToString();
-                level = Convert.ToInt32(cityDBData[EnumQuest.LEVEL]);
-                id_front_quest = Convert.ToInt32(cityDBData[EnumQuest.ID_FRONT_QUEST]);
-                id_back_quest = Convert.ToInt32(cityDBData[EnumQuest.ID_BACK_QUEST]);
-                type = Convert.ToInt32(cityDBData[EnumQuest.TYPE]);
-                conditions = cityDBData[EnumQuest.CONDITIONS].ToString();
-                total_progress = Convert.ToInt32(cityDBData[EnumQuest.TOTAL_PROGRESS]);
-                operation = cityDBData[EnumQuest.OPERATION].ToString();
-                award = cityDBData[EnumQuest.AWARD].ToString();
-                plot_accept = cityDBData[EnumQuest.PLOT_ACCEPT].ToString();
-                plot_complete = cityDBData[EnumQuest.PLOT_COMPLETE].ToString();
-                functional_opening_sequence = Convert.ToInt32(cityDBData[EnumQuest.FUNCTIONAL_OPENING_SEQUENCE]);
-                isContinue = Convert.ToInt32(cityDBData[EnumQuest.IS_CONTINUE]);
-                isAuto = (Convert.ToInt32(cityDBData[EnumQuest.IS_AUTO]) == 1);
-                paiXu = Convert.ToInt32(cityDBData[EnumQuest.PAI_XU]);
-                icon = Convert.ToInt32(cityDBData[EnumQuest.ICON]);
+                describe = questDBData[EnumQuest.DESCRIBE].ToString();
+                level = Convert.ToInt32(questDBData[EnumQuest.LEVEL]);
+                id_front_quest = Convert.ToInt32(questDBData[EnumQuest.ID_FRONT_QUEST]);
+                id_back_quest = Convert.ToInt32(questDBData[EnumQuest.ID_BACK_QUEST]);
+                type = Convert.ToInt32(questDBData[EnumQuest.TYPE]);
+                conditions = questDBData[EnumQuest.CONDITIONS].ToString();
+                total_progress = Convert.ToInt32(questDBData[EnumQuest.TOTAL_PROGRESS]);
+                operation = questDBData[EnumQuest.OPERATION].ToString();
+                award = questDBData[EnumQuest.AWARD].ToString();
+                plot_accept = questDBData[EnumQuest.PLOT_ACCEPT].ToString();
+                plot_complete = questDBData[EnumQuest.PLOT_COMPLETE].ToString();
+                functional_opening_sequence = Convert.ToInt32(questDBData[EnumQuest.FUNCTIONAL_OPENING_SEQUENCE]);
+                isContinue = Convert.ToInt32(questDBData[EnumQuest.IS_CONTINUE]);
+                isAuto = (Convert.ToInt32(questDBData[EnumQuest.IS_AUTO]) == 1);
+                paiXu = Convert.ToInt32(questDBData[EnumQuest.PAI_XU]);
+                icon = Convert.ToInt32(questDBData[EnumQuest.ICON]);
             }
         }
     }

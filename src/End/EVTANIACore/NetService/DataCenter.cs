@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using End.EVTANIACore.Model;
-using End.EVTANIACore.WorldMgr.FIght;
 using End.EVTANIACore.WorldMgr.Fight;
 
 namespace End.EVTANIACore.NetService
@@ -78,7 +77,7 @@ namespace End.EVTANIACore.NetService
         public DateTime QianDaoRefreshTime;
         public int QianDaoTimes;
         public int TodayQDCount;
-        public int GuoZhangHonbaoCount;
+        public int GuoZhangHongbaoCount;
         public ArrayList RichangAwardData;
         public int richangJF;
         #endregion
